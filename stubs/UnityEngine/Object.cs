@@ -102,15 +102,15 @@ namespace UnityEngine
 			return go;
 		}
 
-		static readonly string[] internalFields = { "destroyed", "objectName", "id", "owner", "awoken", "started", "enabledFlag" };
-
+		// Copies what Unity serializes: public fields and [SerializeField] ones, not delegates.
 		internal static void CopyFields(object from, object to, Dictionary<Object, Object> map)
 		{
 			for (Type type = from.GetType(); type != null && type != typeof(Object); type = type.BaseType)
 			{
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || internalFields.Contains(f.Name) && f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+					if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}

@@ -1,0 +1,7 @@
+// Stand-in for the AdMob banner (GoogleMobileAds.Api, outside ad service): named as a type only.
+namespace GoogleMobileAds.Api
+{
+	public class BannerView
+	{
+	}
+}
