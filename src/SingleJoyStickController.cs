@@ -36,7 +36,7 @@ public class SingleJoyStickController : MonoBehaviour
         isJoystickTouch = false;
 	}
 	
-	void OnFingerTouched()
+	void OnFingerTouched(CNAbstractController controller)
 	{
         isJoystickTouch = true;
 	}
@@ -65,12 +65,20 @@ public class SingleJoyStickController : MonoBehaviour
 		{
 			return;
 		}
+		joystick.ControllerMovedEvent += OnMove;
+		joystick.FingerTouchedEvent += OnFingerTouched;
+		joystick.FingerLiftedEvent += OnFingerLifted;
+		joystick.TouchReferenceEvent += OnTouchReference;
 
 	}
 	
 	void OnDisable()
 	{
 		if (joystick == null) return;
+		joystick.ControllerMovedEvent -= OnMove;
+		joystick.FingerTouchedEvent -= OnFingerTouched;
+		joystick.FingerLiftedEvent -= OnFingerLifted;
+		joystick.TouchReferenceEvent -= OnTouchReference;
 	}
 
 	public void ResetControls()
