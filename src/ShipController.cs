@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Drives the tank through six wheel colliders; speedLeft and speedRight are side speeds, while the
-/// wheels use t_speed and t_brake.
+/// Drives the tank through six wheel colliders: each side's wheels take the stick's t_speed plus
+/// that side's speed (speedLeft, speedRight) from the keys, and the stick's t_brake.
 /// </summary>
 public class ShipController : MonoBehaviour
 {
@@ -235,12 +235,12 @@ public class ShipController : MonoBehaviour
 				speedLeft /= 2;
 				speedRight /= 2;
 			}
-			leftFront.motorTorque = t_speed;
-			leftMiddle.motorTorque = t_speed;
-			leftBack.motorTorque = t_speed;
-			rightFront.motorTorque = t_speed;
-			rightMiddle.motorTorque = t_speed;
-			rightBack.motorTorque = t_speed;
+			leftFront.motorTorque = t_speed + speedLeft;
+			leftMiddle.motorTorque = t_speed + speedLeft;
+			leftBack.motorTorque = t_speed + speedLeft;
+			rightFront.motorTorque = t_speed + speedRight;
+			rightMiddle.motorTorque = t_speed + speedRight;
+			rightBack.motorTorque = t_speed + speedRight;
 			leftFront.brakeTorque = t_brake;
 			leftMiddle.brakeTorque = t_brake;
 			leftBack.brakeTorque = t_brake;

@@ -201,9 +201,22 @@ public class TankAndPropTests : GameTest
 
 		Input.SetKey(KeyCode.D, false);
 		Input.SetKey(KeyCode.A, true);
+		Input.SetKey(KeyCode.LeftArrow, true);
 		Engine.Run(1f);
 		Assert.Equal(-24f, TurretY(), 3);
 		Assert.Equal(Vector3.zero, holder.localPosition);
+		// The arrow keys drive the wheels: left spins the sides against each other, up drives both
+		// forward, letting go idles them.
+		Assert.True(tank.leftMiddle.motorTorque < 0 && tank.rightMiddle.motorTorque > 0);
+		Input.SetKey(KeyCode.LeftArrow, false);
+		Input.SetKey(KeyCode.UpArrow, true);
+		Engine.Frame();
+		Engine.Frame();
+		Assert.True(tank.leftFront.motorTorque > 0 && tank.rightBack.motorTorque > 0);
+		Input.SetKey(KeyCode.UpArrow, false);
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Equal(0f, tank.leftFront.motorTorque);
 		Assert.Empty(Engine.Errors);
 	}
 
