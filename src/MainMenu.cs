@@ -594,11 +594,13 @@ public class MainMenu : MonoBehaviour
 
 public void OnEnergyAutoClose()
 {
+	isEnergyView = false;
 	Energy.MoveToPostion(1, false, 0);
 }
 
     public void OnEnergyRefillCanceled() {
 
+		isEnergyView = false;
 		Energy.MoveToPostion (1, false, 0);
 		mEnergyBar.updateBar(EnergyManager.EnergyValue);
 		if(TopBar!=null)
