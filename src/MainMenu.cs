@@ -497,8 +497,7 @@ public class MainMenu : MonoBehaviour
         } 
 				
 		else if (isEnergyView) {
-			isEnergyView = false;
-			Energy.MoveToPostion (1, false, 0);
+			OnEnergyRefillCanceled ();
 			return;
 		}
 		else if (currentView == View.START)
