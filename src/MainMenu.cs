@@ -497,8 +497,7 @@ public class MainMenu : MonoBehaviour
         } 
 				
 		else if (isEnergyView) {
-			isEnergyView = false;
-			Energy.MoveToPostion (1, false, 0);
+			OnEnergyRefillCanceled ();
 			return;
 		}
 		else if (currentView == View.START)
@@ -594,11 +593,13 @@ public class MainMenu : MonoBehaviour
 
 public void OnEnergyAutoClose()
 {
+	isEnergyView = false;
 	Energy.MoveToPostion(1, false, 0);
 }
 
     public void OnEnergyRefillCanceled() {
 
+		isEnergyView = false;
 		Energy.MoveToPostion (1, false, 0);
 		mEnergyBar.updateBar(EnergyManager.EnergyValue);
 		if(TopBar!=null)
