@@ -57,7 +57,6 @@ public class WeaponCollisionCheck : MonoBehaviour
 		Collider weaponCollider = GetComponent<Collider>();
 		if (weaponCollider != null)
 			weaponCollider.enabled = on;
-		canHit = on;
 	}
 
 	void OnTriggerEnter(Collider other)
