@@ -576,10 +576,10 @@ public class AttackAnimationEventReciever : MonoBehaviour
         // Constants fields are static and shared by every character, so an enemy starting an
         // attack clears AttackEnabled for the player too.
         Constants.AttackEnabled = false;
-        StopCoroutine(EnableAttackOnException());
+        StopCoroutine("EnableAttackOnException");
         // Sets AttackEnabled back after 3 seconds in case changeAttackState is never reached, for
         // example when the animation is interrupted.
-        StartCoroutine(EnableAttackOnException());
+        StartCoroutine("EnableAttackOnException");
         if (playerWeapons != null)
         {
             playerWeapons.enableCollider();
@@ -600,8 +600,8 @@ public class AttackAnimationEventReciever : MonoBehaviour
    void OnWeaponAttackStart()
    {
         Constants.AttackEnabled = false;
-        StopCoroutine(EnableAttackOnException());
-        StartCoroutine(EnableAttackOnException());
+        StopCoroutine("EnableAttackOnException");
+        StartCoroutine("EnableAttackOnException");
         if (weapon != null)
         {
             weapon.enableCollider();
@@ -634,8 +634,8 @@ public class AttackAnimationEventReciever : MonoBehaviour
    void OnPunch2AttackStart()
    {
         Constants.AttackEnabled = false;
-        StopCoroutine(EnableAttackOnException());
-        StartCoroutine(EnableAttackOnException());
+        StopCoroutine("EnableAttackOnException");
+        StartCoroutine("EnableAttackOnException");
         if (punch2Weapon != null)
         {
             punch2Weapon.enableCollider();
