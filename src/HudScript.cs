@@ -609,8 +609,8 @@ public class HudScript : MonoBehaviour
 			pauseBtn.SetActive (false); 
 		}
 		spawnManager.EnableEnemiesAndKids();
-		StartCoroutine (TimerProgress());
-		StartCoroutine (startTimer());
+		StartCoroutine ("TimerProgress");
+		StartCoroutine ("startTimer");
 	}
 
 	IEnumerator RotateCameraToShowPrisioner ()
@@ -691,8 +691,8 @@ public class HudScript : MonoBehaviour
 				pauseBtn.SetActive (false); 
 			}
 			spawnManager.EnableEnemiesAndKids();
-			StartCoroutine (TimerProgress());
-			StartCoroutine (startTimer());
+			StartCoroutine ("TimerProgress");
+			StartCoroutine ("startTimer");
 		}
 		
 		else if(Constants.Selected_Level == 11 || Constants.Selected_Level == 13)
