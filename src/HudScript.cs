@@ -92,7 +92,7 @@ public class HudScript : MonoBehaviour
 	public GameObject[] showEnemyLevels ;
 	
 	public tk2dSprite OverLay ;
-	private GameObject fireButtons;
+	public GameObject fireButtons;
 	#endregion
 	
 
