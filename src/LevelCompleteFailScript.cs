@@ -242,7 +242,7 @@ public class LevelCompleteFailScript : MonoBehaviour
 
 	void stopAllEnemySounds ()
 	{
-		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
 		for (int i = 0; i < enemies.Length; i++) {
 			AudioSource[] asrs = enemies [i].GetComponents<AudioSource> ();
 			for (int j = 0; j < asrs.Length; j++)
