@@ -840,7 +840,7 @@ public class StickManEscape : MonoBehaviour
     }
     void JumpTutorial()
     {
-        
+        GameObject.FindGameObjectWithTag("CameraTutorial").GetComponent<tutorialScripts>().JumpTutorial();
     }
     /// <summary>
     /// Slides the equip panel out, resumes the game and enables the camera tutorial at most once.
