@@ -919,6 +919,10 @@ public class StickManEscape : MonoBehaviour
     {
 
     }
+    void missionCompleteSound()
+    {
+        Methods.playSound(hohoSound);
+    }
     /// <summary>
     /// Shows the second camera for two seconds, hides every object tagged DragonFire, then switches
     /// back after two more seconds.
