@@ -258,7 +258,8 @@ namespace UnityEngine
 				{
 					if (!(c is MonoBehaviour) || c.destroyed || Find(c.GetType(), name, value != null) == null) continue;
 					received = true;
-					Call(c, name, value, value != null);
+					// A message that is a coroutine is started as one, as Unity does.
+					if (Call(c, name, value, value != null) is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine, null);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
