@@ -260,7 +260,7 @@ public class tutorialScripts : MonoBehaviour {
 				break;
 			}
 			StartCoroutine(endTutorial());
-			yield return new WaitForEndOfFrame();
+			yield break;
 		}
 	}
 
