@@ -428,6 +428,7 @@ public class tutorialScripts : MonoBehaviour {
 		// JamJoystick stays set when control passes to level2Cinematics.
 		Player.GetComponent<Controller3DExample>().JamJoystick = true;
 		level2Cinematics.ActiveGameObjects ();
+		StartCoroutine(move4Checkpoint());
 	}
 
 	IEnumerator waitForEnemy2(){
