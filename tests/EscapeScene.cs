@@ -82,6 +82,12 @@ public class EscapeScene
 		tutorial.level2Cinematics.cinematicObjects = new[] { Make("Cinematic", "Untagged", null, false) };
 	}
 
+	public static EscapeScene Level(int level)
+	{
+		Constants.Selected_Level = level;
+		return new EscapeScene();
+	}
+
 	/// <summary>Switches the scene on (Awake, OnEnable) and runs its first frame (Start).</summary>
 	public EscapeScene Start()
 	{
