@@ -840,7 +840,7 @@ public class StickManEscape : MonoBehaviour
     }
     void JumpTutorial()
     {
-        
+        GameObject.FindGameObjectWithTag("CameraTutorial").GetComponent<tutorialScripts>().JumpTutorial();
     }
     /// <summary>
     /// Slides the equip panel out, resumes the game and enables the camera tutorial at most once.
@@ -918,6 +918,10 @@ public class StickManEscape : MonoBehaviour
     void hideKey()
     {
 
+    }
+    void missionCompleteSound()
+    {
+        Methods.playSound(hohoSound);
     }
     /// <summary>
     /// Shows the second camera for two seconds, hides every object tagged DragonFire, then switches

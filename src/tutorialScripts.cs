@@ -260,7 +260,7 @@ public class tutorialScripts : MonoBehaviour {
 				break;
 			}
 			StartCoroutine(endTutorial());
-			yield return new WaitForEndOfFrame();
+			yield break;
 		}
 	}
 
@@ -428,6 +428,7 @@ public class tutorialScripts : MonoBehaviour {
 		// JamJoystick stays set when control passes to level2Cinematics.
 		Player.GetComponent<Controller3DExample>().JamJoystick = true;
 		level2Cinematics.ActiveGameObjects ();
+		StartCoroutine(move4Checkpoint());
 	}
 
 	IEnumerator waitForEnemy2(){
