@@ -181,6 +181,10 @@ public class HiddenObjectManager : MonoBehaviour {
 				pos.y = pos.y - 90f;
 				targetPos.transform.position = pos;
 				AddPlayerObject (sprite.gameObject);
+				if (selectedItem == objectType.Batteries)
+					RemoveTapeRecorderStuff.batteries = sprite;
+				if (selectedItem == objectType.Cassette)
+					RemoveTapeRecorderStuff.casette = sprite;
 				
 			} catch (System.ArgumentException) {
 				Debug.LogError ("object is not found.");
