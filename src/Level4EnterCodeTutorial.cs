@@ -5,7 +5,8 @@ using UnityEngine;
 /// the switch to first person, 2 once the keypad is open) and picks the prompt shown. On the open
 /// keypad the hand points at the digit button named codeEnterStep; UIManager takes only that
 /// digit and moves codeEnterStep on, so the guided digits are 1, 2, 3, 4: the code 1234 that
-/// MainMenu always puts in Constants.doorCodes[0] (level 4's EnterCodePLace reads slot 0).
+/// MainMenu always puts in Constants.doorCodes[0] (level 4's EnterCodePLace reads slot 0). The
+/// last guided digit enters that right code and ends the tutorial: its flag is recorded.
 /// </summary>
 public class Level4EnterCodeTutorial : MonoBehaviour
 {
@@ -34,6 +35,10 @@ public class Level4EnterCodeTutorial : MonoBehaviour
 			return;
 		}
 		bool pending = PreferenceManager.getEnterCodeTutorial() == 0;
+		if (pending && codeEnterStep > lastDigit)
+		{
+			PreferenceManager.setEnterCodeTutorial();
+		}
 		if (tutorialMsg != null)
 		{
 			tutorialMsg.gameObject.SetActive(pending && stepMessages.Length > 0);
