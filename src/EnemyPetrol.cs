@@ -9,7 +9,7 @@ public class EnemyPetrol : MonoBehaviour
 {
 	public Transform[] points = new Transform[0];
 	public bool CollideToPlayer;
-	// A point counts as reached within this distance.
+	// A point counts as reached within this distance of where the agent stops (its stopping distance).
 	public float reachDistance = 0.5f;
 
 	int currentPoint;
@@ -35,7 +35,7 @@ public class EnemyPetrol : MonoBehaviour
 		{
 			return;
 		}
-		if (Vector3.Distance(Flat(transform.position), Flat(points[currentPoint].position)) <= reachDistance)
+		if (Vector3.Distance(Flat(transform.position), Flat(points[currentPoint].position)) <= agent.stoppingDistance + reachDistance)
 		{
 			currentPoint = (currentPoint + 1) % points.Length;
 		}

@@ -23,9 +23,10 @@ public class MoveToIdlePosition : MonoBehaviour
 
 	void Update()
 	{
-		// Arrival counts only after a few frames, once the new destination has been given.
+		// Arrival counts only after a few frames, once the new destination has been given, and
+		// within arriveDistance of where the agent stops (its stopping distance).
 		waitInc++;
-		if (agent == null || waitInc <= 5 || agent.remainingDistance > arriveDistance)
+		if (agent == null || waitInc <= 5 || agent.remainingDistance > agent.stoppingDistance + arriveDistance)
 		{
 			return;
 		}
