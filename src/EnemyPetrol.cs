@@ -30,8 +30,8 @@ public class EnemyPetrol : MonoBehaviour
 		{
 			return;
 		}
-		// An enemy not yet enabled, hit, chasing or frozen is left to AIController.
-		if (ai != null && (!ai.isEnabled || ai.hudOverride || ai.isNeedToChase || ai.isAlert || ai.freezeMe || ai.isDead))
+		// An enemy not yet enabled, hit, alert (chasing) or frozen is left to AIController.
+		if (ai != null && (!ai.isEnabled || ai.hudOverride || ai.isAlert || ai.freezeMe || ai.isDead))
 		{
 			return;
 		}
