@@ -75,9 +75,10 @@ public class StickmanPoliceManArrest : MonoBehaviour
     void stopEnemy()
     {
         // Stops only when within 0.2 units of the destination after more than five chase frames,
-        // and counts the guard in superMoveEnemyCount.
+        // and counts the guard in superMoveEnemyCount once: the checks still queued are dropped.
         if (agent.remainingDistance <= 0.2f && waitInc > 5)
         {
+            CancelInvoke("stopEnemy");
             Constants.superMoveEnemyCount++;
             anim.SetFloat("Translate", 0f);
             startFollow = false;
