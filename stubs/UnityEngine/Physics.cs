@@ -30,7 +30,8 @@ namespace UnityEngine
 			Vector3 origin = transform.InverseTransformPoint(ray.origin);
 			Vector3 through = transform.InverseTransformPoint(ray.origin + ray.direction);
 			distance = 0f;
-			if (!LocalBox().IntersectRay(new Ray(origin, through - origin), out float local)) return false;
+			// As in Unity, a ray that starts inside a collider does not hit it.
+			if (!LocalBox().IntersectRay(new Ray(origin, through - origin), out float local) || local < 0f) return false;
 			distance = Vector3.Distance(ray.origin, transform.TransformPoint(origin + (through - origin).normalized * local));
 			return true;
 		}
