@@ -91,20 +91,21 @@ public static class MenuScene
 
 	static readonly Vector3 Hidden = new Vector3(0, 1000, 0);
 
-	static GameObject Child(string name, GameObject parent, bool active = true)
+	public static GameObject Child(string name, GameObject parent, bool active = true)
 	{
 		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
+		if (parent != null)
+			go.transform.parent = parent.transform;
 		go.SetActive(active);
 		return go;
 	}
 
-	static TextMesh Text(string name, GameObject parent)
+	public static TextMesh Text(string name, GameObject parent)
 	{
 		return Child(name, parent).AddComponent<TextMesh>();
 	}
 
-	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
+	public static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
 	{
 		AnimateTweenUsingPositionArray panel = Child(name, parent).AddComponent<AnimateTweenUsingPositionArray>();
 		panel.positions = new[] { Vector3.zero, Hidden };

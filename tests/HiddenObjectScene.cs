@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using static MenuScene;
 
 /// <summary>
 /// The host's part for a first-person hidden-object room: the camera, the tap handler, the camera
@@ -80,28 +81,11 @@ public class HiddenObjectScene
 		return s;
 	}
 
-	public static GameObject Child(string name, GameObject parent, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
 	public static GameObject Point(Vector3 position)
 	{
 		GameObject go = new GameObject("Point");
 		go.transform.position = position;
 		return go;
-	}
-
-	/// <summary>A panel shown at index 0 and hidden at index 1.</summary>
-	public static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
-	{
-		AnimateTweenUsingPositionArray panel = Child(name, parent).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positions = new[] { Vector3.zero, new Vector3(0, 1000, 0) };
-		panel.transform.localPosition = panel.positions[1];
-		return panel;
 	}
 
 	GameObject Place(GameObject go)

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static HiddenObjectScene;
+using static MenuScene;
 using T = ObjectIdentifier.objectType;
 using Tray = TrayItems.objectType;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static MenuScene;
 
 /// <summary>
 /// The gameplay scene's HUD as the scene holds it: the HUD object (ad callers and HudScript), the
@@ -149,24 +150,4 @@ public class LevelHudScene
 		return go;
 	}
 
-	public static GameObject Child(string name, GameObject parent, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
-
-	static TextMesh Text(string name, GameObject parent)
-	{
-		return Child(name, parent).AddComponent<TextMesh>();
-	}
-
-	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
-	{
-		AnimateTweenUsingPositionArray panel = Child(name, parent).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positions = new[] { Vector3.zero, new Vector3(0, 1000, 0) };
-		panel.transform.localPosition = panel.positions[1];
-		return panel;
-	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static MenuScene;
 
 /// <summary>
 /// The host's part for a fight level: the player (controller, animation events, health, hand
@@ -273,14 +274,6 @@ public class PlayerScene
 		return Child("Sound", owner).AddComponent<AudioSource>();
 	}
 
-	static AnimateTweenUsingPositionArray Panel(string name, GameObject parent)
-	{
-		AnimateTweenUsingPositionArray panel = Child(name, parent).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positions = new[] { Vector3.zero, new Vector3(0, 1000, 0) };
-		panel.transform.localPosition = panel.positions[1];
-		return panel;
-	}
-
 	static GameObject Tagged(string name, string tag)
 	{
 		GameObject go = new GameObject(name);
@@ -288,12 +281,4 @@ public class PlayerScene
 		return go;
 	}
 
-	static GameObject Child(string name, GameObject parent, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-			go.transform.parent = parent.transform;
-		go.SetActive(active);
-		return go;
-	}
 }
