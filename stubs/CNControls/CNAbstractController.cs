@@ -1,5 +1,5 @@
 // Stand-in for CN Controls' CNAbstractController (outside on-screen touch controls package): a touch
-// control whose axes and touch events the host sets and raises with SetAxis and the Simulate... methods.
+// control whose axes and touch events the host sets and raises with the Simulate... methods.
 using System;
 using UnityEngine;
 
@@ -22,16 +22,6 @@ public class CNAbstractController : MonoBehaviour
 
 	// The host's part. A control that is not active and enabled takes no input: these then do
 	// nothing and return false.
-
-	/// <summary>Sets one axis ("Horizontal" or "Vertical") without raising an event.</summary>
-	public bool SetAxis(string axisName, float value)
-	{
-		if (axisName != "Horizontal" && axisName != "Vertical") throw new ArgumentException("Input axis " + axisName + " is not set up");
-		if (!isActiveAndEnabled) return false;
-		if (axisName == "Horizontal") horizontal = value;
-		else vertical = value;
-		return true;
-	}
 
 	/// <summary>A finger comes down on the control: raises TouchReferenceEvent(touch), then FingerTouchedEvent(this).</summary>
 	public bool SimulateTouch(Touch touch = default(Touch))

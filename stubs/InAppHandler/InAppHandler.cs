@@ -8,15 +8,12 @@ public static class InAppHandler
 	public static event Action<bool> AdStatusRecieved;
 	public static event Action<int> CashPurchased;
 
-	// The stand-in's record.
-	public static int initializeCalls;
-
 	static InAppHandler()
 	{
-		Engine.OnReset += () => { initializeCalls = 0; AdStatusRecieved = null; CashPurchased = null; };
+		Engine.OnReset += () => { AdStatusRecieved = null; CashPurchased = null; };
 	}
 
-	public static void initialize() { initializeCalls++; }
+	public static void initialize() { }
 
 	// For tests only: raise the events as the billing service would.
 	public static void RaiseAdStatusForTest(bool status)

@@ -7,9 +7,8 @@ public static class LocalNotification
 {
 	public class Notification
 	{
-		public int id;
 		public long delaySeconds;
-		public string title, message;
+		public string message;
 	}
 
 	// The stand-in's records: what is scheduled now, by id, and every id whose cancel was asked.
@@ -23,7 +22,7 @@ public static class LocalNotification
 
 	public static void SendNotification(int id, long delaySeconds, string title, string message)
 	{
-		scheduled[id] = new Notification { id = id, delaySeconds = delaySeconds, title = title, message = message };
+		scheduled[id] = new Notification { delaySeconds = delaySeconds, message = message };
 	}
 
 	public static void CancelNotification(int id)

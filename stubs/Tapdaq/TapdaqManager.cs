@@ -1,5 +1,5 @@
 // Stand-in for the Tapdaq ad manager (outside ad service): a scene component holding the ad states,
-// which a test sets (nothing loads by itself), and recording the menu ad shows and hides asked.
+// which a test sets (nothing loads by itself); showing and hiding the menu ad do nothing.
 using UnityEngine;
 
 public class TapdaqManager : MonoBehaviour
@@ -15,22 +15,13 @@ public class TapdaqManager : MonoBehaviour
 	public bool mainMenuAdLoaded;
 	public bool isAdAvailable;
 
-	// The stand-in's records.
-	public int mainMenuShowRequests;
-	public int mainMenuHideRequests;
-	public bool mainMenuAdShowing;
-
 	public bool getIsMainMenuAdLoaded() { return mainMenuAdLoaded; }
 
 	public void showMainMenu()
 	{
-		mainMenuShowRequests++;
-		mainMenuAdShowing = mainMenuAdLoaded;
 	}
 
 	public void HideMainMenuAd()
 	{
-		mainMenuHideRequests++;
-		mainMenuAdShowing = false;
 	}
 }

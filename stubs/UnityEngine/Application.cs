@@ -5,18 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
+	public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 3, Android = 5 }
 
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel { get; internal set; }
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		public static int targetFrameRate = -1;
-		public static string persistentDataPath = System.IO.Path.GetTempPath();
-		public static bool runInBackground;
 
 		/// <summary>Whether Quit was asked (the stand-in's record).</summary>
 		public static bool quitRequested { get; private set; }

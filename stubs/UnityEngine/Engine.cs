@@ -93,7 +93,7 @@ namespace UnityEngine
 			string name = pendingLevel;
 			pendingLevel = null;
 			foreach (GameObject go in scene.ToList())
-				if (go.transform.parent == null && !go.keepOnLoad && !go.destroyed) DestroyNow(go);
+				if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
 			toDestroy.RemoveAll(p => !p.Key);
 			Application.loadedLevelName = name;
 			if (sceneBuilders.TryGetValue(name, out Action builder)) builder();
@@ -248,20 +248,17 @@ namespace UnityEngine
 		}
 		static object DefaultOf(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
-		internal static void Send(GameObject go, string name, object value, SendMessageOptions options, bool broadcast)
+		internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			foreach (GameObject g in broadcast ? Subtree(go).ToList() : new List<GameObject> { go })
-			{
-				if (!g.activeInHierarchy) continue;
-				foreach (Component c in g.components.ToList())
+			if (go.activeInHierarchy)
+				foreach (Component c in go.components.ToList())
 				{
 					if (!(c is MonoBehaviour) || c.destroyed || Find(c.GetType(), name, value != null) == null) continue;
 					received = true;
 					// A message that is a coroutine is started as one, as Unity does.
 					if (Call(c, name, value, value != null) is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine, null);
 				}
-			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
@@ -340,29 +337,26 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string name;
 			public double time;
-			public float rate;
 			public int frame;
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string name, float delay, float rate)
+		internal static void AddInvoke(MonoBehaviour owner, string name, float delay)
 		{
 			if (!HasMethod(owner, name))
 			{
 				Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + name + " couldn't be called.");
 				return;
 			}
-			invokes.Add(new Invocation { owner = owner, name = name, time = Time.timeAsDouble + delay, rate = rate, frame = Time.frameCount });
+			invokes.Add(new Invocation { owner = owner, name = name, time = Time.timeAsDouble + delay, frame = Time.frameCount });
 		}
-		internal static void CancelInvokes(MonoBehaviour owner, string name) { invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string name) { return invokes.Any(i => i.owner == owner && (name == null || i.name == name)); }
+		internal static void CancelInvokes(MonoBehaviour owner, string name) { invokes.RemoveAll(i => i.owner == owner && i.name == name); }
 
 		static void RunInvokes()
 		{
 			foreach (Invocation i in invokes.Where(i => i.frame < Time.frameCount && i.time <= Time.timeAsDouble + Epsilon).OrderBy(i => i.time).ToList())
 			{
 				if (!invokes.Contains(i)) continue;
-				if (i.rate > 0) i.time += i.rate;
-				else invokes.Remove(i);
+				invokes.Remove(i);
 				if (i.owner) Call(i.owner, i.name, null, false);
 			}
 		}

@@ -28,7 +28,6 @@ namespace UnityEngine
 			blank.name = path.Substring(path.LastIndexOf('/') + 1);
 			return blank;
 		}
-		public static void UnloadUnusedAssets() { }
 
 		internal static void Reset() { assets.Clear(); }
 	}

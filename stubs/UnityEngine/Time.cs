@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static double scaledTime, unscaledClock;
+		static double scaledTime;
 		static float frameDelta;
 		internal static bool inFixedStep;
 
@@ -14,22 +14,16 @@ namespace UnityEngine
 		internal static double timeAsDouble { get { return scaledTime; } }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta * timeScale; } }
 		public static float unscaledDeltaTime { get { return frameDelta; } }
-		public static float unscaledTime { get { return (float)unscaledClock; } }
-		public static float realtimeSinceStartup { get { return (float)unscaledClock; } }
-		public static float timeSinceLevelLoad { get { return (float)scaledTime; } }
-		public static float fixedTime { get { return (float)scaledTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 
 		internal static void Advance(float delta)
 		{
 			frameDelta = delta;
 			frameCount++;
-			unscaledClock += delta;
 			scaledTime += (double)delta * timeScale;
 		}
 		internal static void Reset()
 		{
-			scaledTime = unscaledClock = 0;
+			scaledTime = 0;
 			frameDelta = 0;
 			frameCount = 0;
 			timeScale = 1f;

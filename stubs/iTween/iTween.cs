@@ -7,8 +7,8 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	const double Epsilon = 1e-5;
-	public enum LoopType { none, loop, pingPong }
-	public enum EaseType { linear, easeOutExpo }
+	public enum LoopType { none, pingPong = 2 }
+	public enum EaseType { easeOutExpo = 1 }
 	enum Kind { Move, Rotate, Scale }
 
 	Kind kind;
