@@ -135,6 +135,9 @@ public static class MenuScene
 			group.lockedState = Child("Locked", list.chapters[c]);
 			group.unlockedState = Child("Unlocked", list.chapters[c]);
 			group.selectedState = Child("Selected", list.chapters[c]);
+			tk2dUIItem click = list.chapters[c].AddComponent<tk2dUIItem>();
+			click.sendMessageTarget = list.chapters[c];
+			click.SendMessageOnClickMethodName = "OnChapterPressed";
 		}
 		list.levels = new LevelButtonController[LevelCount];
 		for (int i = 0; i < LevelCount; i++)

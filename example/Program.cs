@@ -6,7 +6,7 @@ using UnityEngine;
 /// The start: does the host's part (builds the menu scene, registers the scenes Application.LoadLevel
 /// can load, runs frames) and sends the button messages read from standard input, one per line,
 /// to the menu, printing what the screen shows after each. A line "Object Message" sends the
-/// message to the named object instead (e.g. "Modes OnEscapePressed", "1 OnPlayPressed").
+/// message to the named object instead (e.g. "IAPScreen onBACK").
 /// </summary>
 public static class Program
 {

@@ -30,16 +30,18 @@ public static class EnergyManager
 	}
 
 	/// <summary>
-	/// Seconds until the next point comes back; 0 when full.
+	/// Seconds until energy is full: the time to the next point and 600 for each further missing
+	/// point; 0 when full.
 	/// </summary>
 	public static int RemainingSeconds
 	{
 		get
 		{
-			if (EnergyValue >= MAX_ENERGY)
+			int missing = MAX_ENERGY - EnergyValue;
+			if (missing <= 0)
 				return 0;
 			double elapsed = (DateTime.UtcNow - RefillStart()).TotalSeconds;
-			return Mathf.Max(0, (int)Math.Ceiling(SECONDS_PER_POINT - elapsed));
+			return Mathf.Max(0, (int)Math.Ceiling(SECONDS_PER_POINT - elapsed)) + (missing - 1) * SECONDS_PER_POINT;
 		}
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One chapter of ten levels in the level list: shown locked or unlocked, and highlighted when it
-/// is the current chapter or the one clicked.
+/// is the current chapter or the one clicked. A click on the chapter shows its level buttons.
 /// </summary>
 public class LevelGroup : MonoBehaviour
 {
@@ -21,6 +21,11 @@ public class LevelGroup : MonoBehaviour
 	public void highLightClickedChapter(int chapter)
 	{
 		Show(selectedState, chapter == chapterNumber);
+	}
+
+	void OnChapterPressed()
+	{
+		GetComponentInParent<LevelButtonsInitializer>().setChapterData(false, chapterNumber);
 	}
 
 	static void Show(GameObject item, bool show)

@@ -162,6 +162,7 @@ public class MainMenu : MonoBehaviour
         Constants.level = PreferenceManager.getXP_LEVEL();
 
         mEnergyBar.updateBar(EnergyManager.EnergyValue);
+        StartCoroutine(UpdateEnergyBar());
 
         if(!Constants.OnNextPressed)
             SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen"); 

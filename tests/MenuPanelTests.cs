@@ -32,7 +32,8 @@ public class MenuPanelTests : GameTest
 
 		Press(menu, "OnEnergyPressed");
 		Assert.True(Shown(menu.Energy));
-		Assert.Equal("1", menu.energyTime.text);
+		// 500 s to the next point and 600 for each of the two after it: three 10-minute units.
+		Assert.Equal("3", menu.energyTime.text);
 		Assert.True(menu.energyFillButton.activeSelf);
 		Assert.False(menu.TopBar.activeSelf);
 		Assert.False(menu.playButtonBar.activeSelf);
@@ -47,6 +48,20 @@ public class MenuPanelTests : GameTest
 		Assert.True(menu.energyRefillSound.isPlaying);
 		Assert.Equal(1f, menu.mEnergyBar.transform.localScale.x);
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EnergyBarShowsAPointThatComesBackWhileTheMenuStaysOpen()
+	{
+		for (int i = 0; i < 6; i++)
+			EnergyManager.UseEnergy();
+		MainMenu menu = StartMenu();
+		Assert.Equal(0.4f, menu.mEnergyBar.transform.localScale.x, 4);
+
+		PlayerPrefs.SetString("ENERGY_REFILL_TIME", DateTime.UtcNow.AddSeconds(-601).Ticks.ToString());
+		Engine.Run(10f);
+
+		Assert.Equal(0.5f, menu.mEnergyBar.transform.localScale.x, 4);
 	}
 
 	[Fact]

@@ -173,6 +173,22 @@ public class MenuPlayTests : GameTest
 	}
 
 	[Fact]
+	public void ClickingAChapterShowsItsLevelsAndHighlightsIt()
+	{
+		PreferenceManager.setEscapeLevel(12);
+		MainMenu menu = Menu();
+		LevelGroup[] chapters = menu.levels.chapters.Select(c => c.GetComponent<LevelGroup>()).ToArray();
+
+		for (int chapter = 1; chapter <= 2; chapter++)
+		{
+			Assert.True(chapters[chapter - 1].GetComponent<tk2dUIItem>().SimulateClick());
+			Assert.Equal(Enumerable.Range(1, 22).Select(level => (level - 1) / 10 + 1 == chapter), menu.levels.levels.Select(b => b.gameObject.activeSelf));
+			Assert.Equal(chapters.Select(c => c.chapterNumber == chapter), chapters.Select(c => c.selectedState.activeSelf));
+		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void StartingALevelWithoutEnergySpendsNothingAndOpensTheEnergyPanel()
 	{
 		DoneTutorials(3);

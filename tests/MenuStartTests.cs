@@ -17,7 +17,7 @@ public class MenuStartTests : GameTest
 
 		Assert.Equal(1, PlayerPrefs.GetInt("ITEM_BOUGHT_1"));
 		Assert.Equal(1, PreferenceManager.getItemEquipped());
-		Assert.True(PreferenceManager.getEscapeLevel() >= 1);
+		Assert.True(menu.levels.levels[4].SelectedState.activeSelf);
 		Assert.Equal("35", menu.coinCurrency.text);
 		Assert.Equal("120", menu.cashCurrency.text);
 		// Four levels completed: XP level 2, one of the three levels towards the next.
