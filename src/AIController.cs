@@ -462,11 +462,10 @@ public class AIController : MonoBehaviour
                     RaycastHit hit;
                     Vector3 direction = (player.transform.position - RayCastPositions[0].transform.position);
 
-                    // When the check passes through gunfire or isAlertEnemies with no ray hit, hit
-                    // is left at its default, so the collider read below is empty.
+                    // A shot heard or the alarm with no ray hit counts as the player found.
                     if (Physics.Raycast(RayCastPositions[0].transform.position, direction + new Vector3(0f, 1f, 0f), out hit, RaycastSightDistance) || Constants.is_playerFiring || isAlertEnemies)
                     {
-                        GameObject hitPlayer = hit.collider.gameObject;
+                        GameObject hitPlayer = hit.collider != null ? hit.collider.gameObject : player;
                         if (hitPlayer.tag.Equals(Constants.TANK3D_TAG_PLAYER))
                         {
                             Color colorx = Color.red;

@@ -9,13 +9,17 @@ public class EnemyPetrol : MonoBehaviour
 {
 	public Transform[] points = new Transform[0];
 	public bool CollideToPlayer;
-	// A point counts as reached within this distance of where the agent stops (its stopping distance).
+	// A point counts as reached within this distance.
 	public float reachDistance = 0.5f;
 
 	int currentPoint;
 	NavMeshAgent agent;
 	AIController ai;
 	Animator anim;
+	// The patrol walks right up to its points; the agent's stopping distance (the AI's chase
+	// distance) is kept here while patrolling and put back when the AI takes over.
+	float chaseStoppingDistance;
+	bool patrolling;
 
 	void Start()
 	{
@@ -33,9 +37,20 @@ public class EnemyPetrol : MonoBehaviour
 		// An enemy not yet enabled, hit, alert (chasing) or frozen is left to AIController.
 		if (ai != null && (!ai.isEnabled || ai.hudOverride || ai.isAlert || ai.freezeMe || ai.isDead))
 		{
+			if (patrolling)
+			{
+				agent.stoppingDistance = chaseStoppingDistance;
+				patrolling = false;
+			}
 			return;
 		}
-		if (Vector3.Distance(Flat(transform.position), Flat(points[currentPoint].position)) <= agent.stoppingDistance + reachDistance)
+		if (!patrolling)
+		{
+			chaseStoppingDistance = agent.stoppingDistance;
+			agent.stoppingDistance = 0f;
+			patrolling = true;
+		}
+		if (Vector3.Distance(Flat(transform.position), Flat(points[currentPoint].position)) <= reachDistance)
 		{
 			currentPoint = (currentPoint + 1) % points.Length;
 		}

@@ -210,11 +210,10 @@ public class HudScript : MonoBehaviour
 		Constants.cashcollected += val;
 
     	// This fires only when the running total lands exactly on a multiple of 10. Picks of 7 and
-    	// 7 pass from 7 to 14 and skip it. Each hit lowers the fire rate by 0.1 while it is above
-    	// 0.2.
+    	// 7 pass from 7 to 14 and skip it. Each hit lowers the fire rate by 0.1, not below 0.2.
     	if ((Constants.cashcollected % 10) == 0 && Constants.gunFireRate > 0.2)
        	{
-           Constants.gunFireRate -= 0.1f;
+           Constants.gunFireRate = Mathf.Max(0.2f, Constants.gunFireRate - 0.1f);
         }
 		UpdateCash();
 	}
@@ -426,6 +425,10 @@ public class HudScript : MonoBehaviour
 
 	public void gameOver()
 	{
+		// Runs once per level end; the revive clears the flag.
+		if (getLevelOver())
+			return;
+		setLevelOver();
 		Methods.resumeGame();
 		playerLoose.Play();
 		Invoke("ResumeBgMusic",5f);
@@ -958,6 +961,7 @@ public class HudScript : MonoBehaviour
 	
 	void OnRevivePressed()
 	{
+		levelOver = false;
 		hideWinFail();
 		showAd();
 		player.GetComponent<Animator>().SetInteger("State", 0);

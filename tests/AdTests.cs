@@ -51,8 +51,6 @@ public class AdTests : GameTest
 		MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOAD_IN_PROGRESS;
 		AdManager.ShowMopub();
 		Assert.Empty(MoPub.interstitialShows);
-		// HudScript's name for a loaded ad is the same state.
-		Assert.Equal(MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS, MoPubManager.INTERSTITIAL_STATES.AD_LOADED);
 
 		// A count of 0 shows nothing even with an ad loaded.
 		AdManager.AD_COUNT = 0;

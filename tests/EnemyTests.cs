@@ -98,23 +98,28 @@ public class EnemyTests : GameTest
 		return ai.GetComponent<NavMeshAgent>().destination;
 	}
 
+	/// <summary>How many of its patrol points the enemy walks up to within the time.</summary>
 	static int Visits(AIController ai, float seconds)
 	{
-		var seen = new HashSet<Vector3>();
+		var reached = new HashSet<Transform>();
 		for (float t = 0f; t < seconds; t += 0.02f)
 		{
 			Engine.Frame();
-			seen.Add(Destination(ai));
+			foreach (Transform point in ai.GetComponent<EnemyPetrol>().points)
+				if (Vector3.Distance(ai.transform.position, point.position) < 0.6f)
+					reached.Add(point);
 		}
-		return seen.Count;
+		return reached.Count;
 	}
 
 	[Fact]
 	public void EnemySeesThePlayerChasesAndAttacks()
 	{
-		AIController ai = Enemy(Vector3.zero);
-		GameObject player = Player(Z(3f));
+		AIController ai = Enemy(Vector3.zero, new[] { Z(-6f), Z(-12f) });
+		GameObject player = Player(Z(30f));
 		StartMission();
+		Engine.Run(1f);
+		player.transform.position = ai.transform.position + Z(-3f);
 		Engine.Run(3f);
 
 		Assert.True(ai.isAlert);
@@ -123,8 +128,9 @@ public class EnemyTests : GameTest
 		player.transform.position = Z(8f, 2f);
 		Engine.Run(0.3f);
 		Assert.Equal(player.transform.position, Destination(ai));
-		Engine.Run(3f);
-		Assert.True(Vector3.Distance(ai.transform.position, player.transform.position) < 3.6f);
+		Engine.Run(5f);
+		// The chase stops at the chase distance, which the patrol before it did not use.
+		Assert.InRange(Vector3.Distance(ai.transform.position, player.transform.position), 3.4f, 3.6f);
 		Assert.Single(ai.GetComponent<AudioSource>().played);
 		Assert.Empty(Engine.Errors);
 	}
@@ -156,18 +162,20 @@ public class EnemyTests : GameTest
 		player.transform.position = Z(3f, 20f);
 		Engine.Run(2f);
 		Assert.True(hud.levelFailComplete.activeSelf && watcher.hudOverride);
+		Assert.Single(GAManager.designEvents, "Mission1:Fail");
+		Assert.Single(hud.playerLoose.played);
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
 	public void WithoutSightEnemiesPatrolOrWalkHome()
 	{
-		AIController guard = Enemy(Vector3.zero, new[] { Z(-5f), Z(-5f, 5f) });
+		AIController guard = Enemy(Vector3.zero, new[] { Z(-3f), Z(3f) });
 		AIController homer = Enemy(Z(0f, 20f));
 		homer.runThreshold = 0f;
 		GameObject player = Player(Z(3.9f, 20f));
 		StartMission();
-		Assert.Equal(2, Visits(guard, 1.5f));
+		Assert.Equal(2, Visits(guard, 3f));
 		Assert.False(homer.isAlert);
 		// Bumped, the enemy looks beyond its range, sees and chases.
 		homer.SendMessage("OnCollisionEnter", new Collision { collider = player.GetComponent<CapsuleCollider>() });
@@ -183,7 +191,29 @@ public class EnemyTests : GameTest
 		guard.runThreshold = 0f;
 		guard.isNeedToChase = true;
 		guard.lineofsight = null;
-		Assert.Equal(2, Visits(guard, 2f));
+		Assert.Equal(2, Visits(guard, 4f));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AShotHeardOrTheKeypadAlarmAlertsGuardsTheirSightDoesNotReach()
+	{
+		AIController near = Enemy(Vector3.zero);
+		AIController far = Enemy(Z(0f, 30f));
+		near.RaycastSightDistance = far.RaycastSightDistance = 1f;
+		Player(Z(4.5f));
+		StartMission();
+		Constants.is_playerFiring = true;
+		Engine.Run(1f);
+		Assert.True(near.isAlert && near.isNeedToChase);
+		Assert.False(far.isAlert);
+
+		Constants.is_playerFiring = false;
+		GameObject keypad = new GameObject("Keypad");
+		keypad.SetActive(false);
+		keypad.AddComponent<UIManager>().AlertEnemy();
+		Engine.Run(1f);
+		Assert.True(far.isAlert && far.isNeedToChase);
 		Assert.Empty(Engine.Errors);
 	}
 

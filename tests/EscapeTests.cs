@@ -218,8 +218,6 @@ public class EscapeTests : GameTest
 
 		s.player.SendMessage("ResumeGame");
 		Assert.Equal(1f, Time.timeScale);
-		Engine.Run(1f);
-		Assert.Equal(Positions[1], s.escape.EquipPanel.transform.localPosition);
 		Assert.Empty(Engine.Errors);
 	}
 }

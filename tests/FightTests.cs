@@ -97,7 +97,7 @@ public class FightTests : GameTest
 		s.killRange.SendMessage("OnTriggerEnter", s.EnemyCollider);
 		s.Press("OnStrangleAtackStart");
 		Bonus drop = Object.FindObjectOfType<Bonus>();
-		Assert.StartsWith(type == Bonus.BonusType.HEALTH ? "HealthBonus" : "TimeBonus", drop.name);
+		Assert.Equal(type, drop.bonusType);
 		Assert.Equal(7, drop.value);
 		Engine.Run(4f);
 		Assert.Equal(escapeLevel ? 10 : 11, PreferenceManager.getEscapeLevel());

@@ -121,6 +121,10 @@ public class HudTests : GameTest
 		s.Pick(s.Drop(Bonus.BonusType.CASH, 7));
 		Assert.Equal(0.4f, Constants.gunFireRate, 4);
 		Assert.Equal("17", s.hud.txtCash.text);
+		// Down by 0.1 at 20 and 30, then no lower than 0.2 at 40 and 50.
+		foreach (int cash in new[] { 3, 10, 10, 10, 10 })
+			s.Pick(s.Drop(Bonus.BonusType.CASH, cash));
+		Assert.Equal(0.2f, Constants.gunFireRate, 4);
 
 		// Health: nothing at full health, added below it, nothing after death.
 		s.Pick(s.Drop(Bonus.BonusType.HEALTH, 20));

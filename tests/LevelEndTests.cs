@@ -123,6 +123,26 @@ public class LevelEndTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void AFailRunsOnceEvenWhenTheTimerRunsOutBehindItAndAReviveLetsTheNextFailShow()
+	{
+		LevelHudScene s = LevelHudScene.Build();
+		s.hud.timeToComplete = 3;
+		s.Start();
+		s.health.getHitWithDamage(150, 0, true);
+		Engine.Run(6f);
+		Assert.Equal("00:00", s.hud.timerText.text);
+		Assert.Single(GAManager.designEvents, "Mission5:Fail");
+		Assert.Single(s.hud.playerLoose.played);
+
+		s.hud.SendMessage("OnRevivePressed");
+		s.health.getHitWithDamage(150, 0, true);
+		Engine.Run(1f);
+		Assert.True(s.result.gameObject.activeSelf && s.result.FailText.activeSelf);
+		Assert.Equal(2, GAManager.designEvents.FindAll(e => e == "Mission5:Fail").Count);
+		Assert.Empty(Engine.Errors);
+	}
+
 	[Theory]
 	[InlineData("onRetryPressed", 5, Constants.GAME_MODE.ESCAPE, 10, LevelScene, LevelScene, 5, 9)]
 	[InlineData("onRetryPressed", 5, Constants.GAME_MODE.RIOT, 10, "hintMode", LevelScene, 5, 9)]

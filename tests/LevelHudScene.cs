@@ -38,6 +38,7 @@ public class LevelHudScene
 		ai.Anim = s.enemy.AddComponent<Animator>();
 		ai.type = AIController.animationType.sword;
 		ai.lineofsight = Child("Sight", s.enemy);
+		ai.lineofsight.AddComponent<tk2dSprite>();
 		s.enemy.SetActive(true);
 
 		GameObject h = Tagged("HUD", "Hud", false);

@@ -36,6 +36,8 @@ public class PlayerControlTests : GameTest
 		bullet.SendMessage("OnCollisionEnter", new Collision { collider = s.EnemyCollider, contacts = new ContactPoint[1] });
 		Assert.Equal(60f, s.enemyHealth.health);
 		Assert.Equal(100f, s.enemy.GetComponent<AIController>().runThreshold);
+		Engine.Run(0.5f);
+		Assert.True(s.enemy.GetComponent<AIController>().isAlert);
 		Assert.Empty(Engine.Errors);
 	}
 

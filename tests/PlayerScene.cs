@@ -187,6 +187,7 @@ public class PlayerScene
 		ai.type = AIController.animationType.sword;
 		ai.Anim = e.GetComponent<Animator>();
 		ai.lineofsight = Child("Sight", e);
+		ai.lineofsight.AddComponent<tk2dSprite>();
 		ai.RayCastPositions = new[] { e };
 		AttackAnimationEventReciever ev = e.AddComponent<AttackAnimationEventReciever>();
 		ev.isPlayer = false;
@@ -220,21 +221,21 @@ public class PlayerScene
 		bonus.hud = hud;
 		bonus.killedbar = Child("Killed", h).AddComponent<TextMesh>();
 		bonus.HolyEffect = Asset("HolyEffect");
-		bonus.cashBonus = Bonus("CashBonus");
-		bonus.healthBonus = Bonus("HealthBonus");
-		bonus.TimeBonus = Bonus("TimeBonus");
-		bonus.gift1 = Bonus("Gift1");
-		bonus.gift2 = Bonus("Gift2");
-		bonus.gift3 = Bonus("Gift3");
+		bonus.cashBonus = Drop("CashBonus", Bonus.BonusType.CASH);
+		bonus.healthBonus = Drop("HealthBonus", Bonus.BonusType.HEALTH);
+		bonus.TimeBonus = Drop("TimeBonus", Bonus.BonusType.TIME);
+		bonus.gift1 = Drop("Gift1", Bonus.BonusType.CASH);
+		bonus.gift2 = Drop("Gift2", Bonus.BonusType.CASH);
+		bonus.gift3 = Drop("Gift3", Bonus.BonusType.CASH);
 		h.SetActive(true);
 		return hud;
 	}
 
-	static GameObject Bonus(string name)
+	static GameObject Drop(string name, Bonus.BonusType type)
 	{
 		GameObject b = Asset(name);
 		b.tag = "CashBonus";
-		b.AddComponent<Bonus>();
+		b.AddComponent<Bonus>().bonusType = type;
 		return b;
 	}
 
