@@ -133,7 +133,7 @@ public class CameraSwitch : MonoBehaviour {
 					}
 				}
 			}
-		} else if (PreferenceManager.getEnterCodeTutorial() != 0) {
+		} else if (PreferenceManager.getEnterCodeTutorial() != 0 || Constants.Selected_Level != 4) {
 			if (EnterCodePLace.codeMachine != null) {
 				EnterCodePLace.codeMachine.enabled = true;
 			}

@@ -122,6 +122,8 @@ public class HiddenObjectManager : MonoBehaviour {
 
 			if (isNormalFlow) {
 			RemoveFromUI (TrayItems.OBJECT);
+			// The used-up item is no longer selected: the tray is back to its start value.
+			eventGameObject.GetComponent<TrayItems>().selectedItem = default(TrayItems.objectType);
 				
 				if (item == TrayItems.objectType.TapeRecorder) {
 					RemoveFromUI(RemoveTapeRecorderStuff.batteries);

@@ -112,9 +112,8 @@ public class UIManager : MonoBehaviour
 			for(int i=0;i<4;i++){enterCode[i].text ="0";}
 			enterCodeScreen.SetActive(true);
 			
-			// codeTemp is not cleared here, so a code left from a cancel-free path would carry
-			// over.
 			enterNum = 0;
+			codeTemp = null;
 			
 	}
 	

@@ -128,6 +128,47 @@ public class HiddenObjectTests : GameTest
 	}
 
 	[Fact]
+	public void AUsedUpItemIsNoLongerSelected()
+	{
+		HiddenObjectScene s = Room();
+		ObjectIdentifier screwDriver = s.Pickup(T.ScrewDriver);
+		ObjectIdentifier crowbar = s.Pickup(T.Crowbar);
+		DBBox box = s.Add<DBBox>(T.DBBox);
+		box.conditionObject = Tray.ScrewDriver;
+		box.DBBoxDoor = Point(Vector3.zero);
+		FlushTank tank = s.Add<FlushTank>(T.FlushTank);
+		tank.conditionObject = Tray.ScrewDriver;
+		Engine.Frame();
+		s.Enter();
+		Tap(screwDriver);
+		Tap(crowbar);
+		Engine.Run(1f);
+		s.Select(Tray.ScrewDriver);
+
+		Tap(box);
+		Engine.Run(1f);
+		Tap(tank);
+		Engine.Run(3.5f);
+		Assert.Equal("FlushTank hint", s.tray.popUp.PopUpText.text);
+		Assert.True(tank.GetComponent<Collider>().enabled);
+		Assert.Equal(600f, At(s.Entry(Tray.Crowbar)).y);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Level3sViewCanBeLeftAfterItsTutorialBeforeTheCodeTutorial()
+	{
+		PreferenceManager.setHiddenObjectsTutorial();
+		HiddenObjectScene s = Room(Constants.hiddenObjectsTutorial);
+		Engine.Frame();
+		s.Enter();
+		Assert.True(CameraSwitch.is1stPersonView);
+		s.cameraSwitch.BackButtonTray();
+		Assert.False(CameraSwitch.is1stPersonView);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TutorialTakesOnlyTheTapOfItsStep()
 	{
 		HiddenObjectScene s = Room(Constants.hiddenObjectsTutorial);

@@ -91,6 +91,14 @@ public class KeypadTests : GameTest
 		Assert.True(k.doorOpen.isPlaying);
 		Engine.Run(1.1f);
 		Assert.Equal(RigidbodyConstraints.None, Door(place).constraints);
+
+		// Back out, in again: the reopened keypad takes the same code.
+		s.cameraSwitch.BackButtonTray();
+		s.Enter();
+		Tap(place);
+		s.Dial("3907");
+		Assert.Equal("right", k.codeResult.clip.name);
+		Assert.Equal("3", k.totalTries.text);
 		Assert.Empty(Engine.Errors);
 	}
 
