@@ -161,7 +161,6 @@ public class MainMenu : MonoBehaviour
         // field that Start fills in later.
         Constants.level = PreferenceManager.getXP_LEVEL();
 
-        mEnergyBar.updateBar(EnergyManager.EnergyValue);
         StartCoroutine(UpdateEnergyBar());
 
         if(!Constants.OnNextPressed)
