@@ -16,10 +16,6 @@ public class EnemyPetrol : MonoBehaviour
 	NavMeshAgent agent;
 	AIController ai;
 	Animator anim;
-	// The patrol walks right up to its points; the agent's stopping distance (the AI's chase
-	// distance) is kept here while patrolling and put back when the AI takes over.
-	float chaseStoppingDistance;
-	bool patrolling;
 
 	void Start()
 	{
@@ -37,19 +33,12 @@ public class EnemyPetrol : MonoBehaviour
 		// An enemy not yet enabled, hit, alert (chasing) or frozen is left to AIController.
 		if (ai != null && (!ai.isEnabled || ai.hudOverride || ai.isAlert || ai.freezeMe || ai.isDead))
 		{
-			if (patrolling)
-			{
-				agent.stoppingDistance = chaseStoppingDistance;
-				patrolling = false;
-			}
+			// The AI chases with the stopping distance it takes from its enemy type.
+			agent.stoppingDistance = ai.enemyType.NavAgentStoppingDistance;
 			return;
 		}
-		if (!patrolling)
-		{
-			chaseStoppingDistance = agent.stoppingDistance;
-			agent.stoppingDistance = 0f;
-			patrolling = true;
-		}
+		// The patrol walks right up to its points.
+		agent.stoppingDistance = 0f;
 		if (Vector3.Distance(Flat(transform.position), Flat(points[currentPoint].position)) <= reachDistance)
 		{
 			currentPoint = (currentPoint + 1) % points.Length;
