@@ -64,6 +64,8 @@ public class AIController : MonoBehaviour
     public AudioClip holdSound;
     private AudioSource audio;
     private bool onceplayed = false;
+    private bool inSightRunning = false;
+    private float originalPitch;
     public bool freezeMe = false;
     public bool is_superMoveEnemy = false;
 	private float timer = 0.0f;
@@ -130,6 +132,7 @@ public class AIController : MonoBehaviour
 			lineofsight.SetActive (false);
 		}
         audio = gameObject.GetComponent<AudioSource>();
+        if (audio != null) originalPitch = audio.pitch;
     }
 
     /// <summary>
@@ -278,9 +281,13 @@ public class AIController : MonoBehaviour
 				} 
 				else if(OnPlayerDetectedLevelFail)
                 {
-                        // Started by name every 5th call while out of range, so several InSight
-                        // coroutines can overlap, each reporting a hit a second later.
-                        StartCoroutine("InSight");
+                        // Started by name every 5th call while out of range; one InSight runs at a
+                        // time and reports a hit a second later.
+                        if (!inSightRunning)
+                        {
+                            inSightRunning = true;
+                            StartCoroutine("InSight");
+                        }
                 } 
                 else
                 {
@@ -329,11 +336,12 @@ public class AIController : MonoBehaviour
         // Reports the player's current health with zero damage, so the HUD reacts without taking
         // health.
         FindObjectOfType<HudScript>().onPlayerHit(0f, hc.health);
-        
+        inSightRunning = false;
     }
     void soundDelay()
     {
         Constants.enemySound = false;
+        audio.pitch = originalPitch;
     }
     public void Unfreeze()
     {
@@ -430,13 +438,10 @@ public class AIController : MonoBehaviour
                                             onceplayed = true;
                                             Constants.enemySound = true;
 
-                                            // The pitch is raised only for this one-shot and put
-                                            // back right after, so other sounds from this source
-                                            // keep the normal pitch.
-                                            float originalPitch = audio.pitch;
+                                            // The pitch is raised for this one-shot and put back
+                                            // when its 2 s window ends (soundDelay).
                                             audio.pitch = hold_pitch;
                                             audio.PlayOneShot(holdSound);
-                                            audio.pitch = originalPitch;
 
                                             Invoke("soundDelay", 2f);
                                         }

@@ -72,7 +72,7 @@ public class AdManager
 
         // If nothing is loaded, a load is requested and nothing is shown; the ad only plays on a
         // later call.
-        if(interstitial.IsLoaded())
+        if(interstitial != null && interstitial.IsLoaded())
         {
             // Reloads as soon as the ad closes so the next show has something ready. The handler
             // is attached to this instance only, just before it is shown.
@@ -167,11 +167,13 @@ public class AdManager
 
             if(!PreferenceManager.AdsRemoved){
                 // Both MoPub loaders share one state field, so a video load in progress blocks an
-                // interstitial load and the other way round.
-                if(MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS 
+                // interstitial load and the other way round. A loaded video does not block it:
+                // MP_REQUESTED_UNIT tells which unit the state is about.
+                if((MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS || MP_REQUESTED_UNIT != MP_AllInterstitial)
                     && MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_IN_PROGRESS ){
                     Debug.Log("AD_LOG: Loading Interstitial. Ad State: "+MoPubManager.INTERSTITIAL_AD_STATE);
                     MoPub.requestInterstitialAd(MP_AllInterstitial,"");
+                    MP_REQUESTED_UNIT = MP_AllInterstitial;
                     // Set right after the request so repeated calls do not request again before
                     // the result comes back.
                     MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOAD_IN_PROGRESS;
@@ -188,6 +190,8 @@ public class AdManager
     public const string MP_BannerAd = "YOUR_MOPUB_BANNER_AD_UNIT_ID";
     public const string MP_AllInterstitial = "YOUR_MOPUB_INTERSTITIAL_AD_UNIT_ID";
     public const string MP_VIDEO = "YOUR_MOPUB_VIDEO_AD_UNIT_ID";
+    // The unit of the last MoPub request, the one INTERSTITIAL_AD_STATE tells of.
+    static string MP_REQUESTED_UNIT;
     public const int P_ANDROID = 0;
     public const int P_AMAZON = 1;
     public const int PLATFORM = P_ANDROID;
@@ -197,10 +201,11 @@ public class AdManager
 
 
         if(!PreferenceManager.AdsRemoved){
-            if(MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS 
+            if((MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS || MP_REQUESTED_UNIT != MP_VIDEO)
                 && MoPubManager.INTERSTITIAL_AD_STATE !=  MoPubManager.INTERSTITIAL_STATES.LOAD_IN_PROGRESS ){
                 Debug.Log("AD_LOG: Loading Interstitial. Ad State: "+MoPubManager.INTERSTITIAL_AD_STATE);
                 MoPub.requestInterstitialAd(MP_VIDEO,"");
+                MP_REQUESTED_UNIT = MP_VIDEO;
                 MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOAD_IN_PROGRESS;
 
             }else {

@@ -316,11 +316,15 @@ public class Controller3DExample : MonoBehaviour
             yield break;
         }
 		Quaternion lookRotation = Quaternion.LookRotation(direction);
+		// The firing offset is added to the look rotation afresh each frame, and the loop ends
+		// when the player faces that target.
+		Quaternion target;
 		do
 		{
+			target = lookRotation;
 			if (is_firing)
 			{
-				lookRotation.eulerAngles = new Vector3(lookRotation.eulerAngles.x, lookRotation.eulerAngles.y + Rotation_offset, lookRotation.eulerAngles.z);
+				target.eulerAngles = new Vector3(lookRotation.eulerAngles.x, lookRotation.eulerAngles.y + Rotation_offset, lookRotation.eulerAngles.z);
 			}
 			else
 			{
@@ -328,11 +332,11 @@ public class Controller3DExample : MonoBehaviour
 			}
 			// Quaternion.Lerp clamps t to 0..1, so a ROTATE_SPEED of 1 or more (default 2) snaps
 			// to the target in one frame. Values below 1 ease in over several frames.
-			_playerTransform.rotation = Quaternion.Lerp(_playerTransform.rotation, lookRotation, ROTATE_SPEED);
+			_playerTransform.rotation = Quaternion.Lerp(_playerTransform.rotation, target, ROTATE_SPEED);
 			
 			yield return null;
 			
-		} while ((direction - _playerTransform.forward).sqrMagnitude > 0.2f);
+		} while ((target * Vector3.forward - _playerTransform.forward).sqrMagnitude > 0.2f);
     }
 	
 	/// <summary>
@@ -562,7 +566,9 @@ public class Controller3DExample : MonoBehaviour
 
      public void clearFireWithExtinguisher()
      {
-         StartCoroutine(decreaseExtinguisherCapacity());
+         // Started by name so a restart stops the drain still waiting from the last spray.
+         StopCoroutine("decreaseExtinguisherCapacity");
+         StartCoroutine("decreaseExtinguisherCapacity");
 
          playerAnim.SetFloat("IdelEmptyHandorNot", 0);
          int weaponHandId = (int)WeaponTypes.FireExtinguisher;

@@ -57,12 +57,21 @@ public class AdTests : GameTest
 		MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS;
 		AdManager.ShowMopub();
 		Assert.Empty(MoPub.interstitialShows);
+
+		// A loaded interstitial does not stop the video that the next count picks.
+		AdManager.AD_COUNT = 1;
+		MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.NONE;
+		AdManager.LoadMopub();
+		MoPubManager.INTERSTITIAL_AD_STATE = MoPubManager.INTERSTITIAL_STATES.LOAD_SUCCESS;
+		AdManager.LoadMopub();
+		Assert.Equal(new[] { V, I, V }, MoPub.interstitialRequests);
 	}
 
 	[Fact]
 	public void AdMobShowsOnlyOnceLoadedAndReloadsWhenClosed()
 	{
-		AdManager.RequestAdMobInterstitial();
+		AdManager.interstitial = null;
+		AdManager.ShowAdmobInterstitial();
 		AdManager.ShowAdmobInterstitial();
 		Assert.Equal(2, InterstitialAd.loadRequests.Count);
 		Assert.Empty(InterstitialAd.showRequests);

@@ -29,15 +29,21 @@ public class PlayerControlTests : GameTest
 		Assert.Equal(Follow.ObjecState.ENABLED, s.controller.CameraFollowObject.State);
 
 		s.moveStick.SimulateMove(0, 0);
+		s.controller.Rotation_offset = 30f;
 		s.fireStick.SimulateMove(0, 0.5f);
 		Engine.Run(1f);
 		Assert.True(Constants.is_playerFiring);
+		// Firing faces the aim turned by the offset, and an attack started then holds it there.
+		Assert.Equal(120f, s.player.transform.eulerAngles.y, 1);
 		BulletController bullet = Object.FindObjectOfType<BulletController>();
 		bullet.SendMessage("OnCollisionEnter", new Collision { collider = s.EnemyCollider, contacts = new ContactPoint[1] });
 		Assert.Equal(60f, s.enemyHealth.health);
 		Assert.Equal(100f, s.enemy.GetComponent<AIController>().runThreshold);
 		Engine.Run(0.5f);
 		Assert.True(s.enemy.GetComponent<AIController>().isAlert);
+		s.Press("OnAtackStart");
+		Engine.Run(0.2f);
+		Assert.Equal(120f, s.player.transform.eulerAngles.y, 1);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -124,6 +130,12 @@ public class PlayerControlTests : GameTest
 		s.Press("clearFireWithExtinguisher");
 		Engine.Run(3f);
 		Assert.True(s.controller.clip.clipTopRight.y < 1f);
+		// Stopped and sprayed again within a second, the tank still drains 0.05 a second.
+		s.Press("stopFireWithExtinguisher");
+		s.Press("clearFireWithExtinguisher");
+		float left = s.controller.clip.clipTopRight.y;
+		Engine.Run(2.05f);
+		Assert.Equal(left - 0.1f, s.controller.clip.clipTopRight.y, 3);
 		Assert.True(s.anim.GetBool("clearFireWithExtinguisher"));
 		Engine.Run(20f);
 		Assert.Equal(1f, s.controller.clip.clipTopRight.y);
