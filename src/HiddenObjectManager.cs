@@ -105,7 +105,8 @@ public class HiddenObjectManager : MonoBehaviour {
 		public void RemoveFromDB (TrayItems.objectType item)
 		{
 
-				for (int i = 0; i < playerHiddenObject.Count; i++) {
+				// Backwards, as a removed item leaves the list.
+				for (int i = playerHiddenObject.Count - 1; i >= 0; i--) {
 						itemEnum = (TrayItems.objectType)Enum.Parse (typeof(objectType), playerHiddenObject [i].transform.FindChild ("hiddenObjectSprite").GetComponent<tk2dSprite> ().CurrentSprite.name.ToString ());
 						if (itemEnum == item) {
 								RemoveFromUI (playerHiddenObject [i]);
@@ -203,6 +204,7 @@ public class HiddenObjectManager : MonoBehaviour {
 		GameObject temp = useObject;
 		string tempInt = useObject.name.ToString ();
 		Destroy (useObject);	
+		playerHiddenObject.Remove (useObject);
 		Vector3 pos = targetPos.transform.position;
 		pos.y = pos.y + 90f;
 		targetPos.transform.position = pos;	
@@ -210,8 +212,9 @@ public class HiddenObjectManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Every item added after the removed one (with a higher number) slides up 90 units over 3
-	/// seconds. moveLock stays set until 3.4 seconds, just after the slide ends.
+	/// Every item added after the removed one (with a higher number) slides up over 3 seconds to
+	/// its slot, counted 90 units a held item up from targetPos, so removals in quick succession
+	/// add up. moveLock stays set until 3.4 seconds, just after the slide ends.
 	/// </summary>
 	public void MoveUpUp (int useObject , GameObject destroyObject)
 	{
@@ -225,7 +228,7 @@ public class HiddenObjectManager : MonoBehaviour {
 								if (tempInt > useObject) {		
 										
 										Vector3 thisPos = items [i].gameObject.transform.position;
-										thisPos.y = thisPos.y + 90f;
+										thisPos.y = targetPos.transform.position.y + 90f * playerHiddenObject.FindAll (o => System.Convert.ToInt32 (o.name) >= tempInt).Count;
 										iTween.MoveTo (items [i].gameObject, iTween.Hash ("position", thisPos, "time", 3f));
 								}
 						}

@@ -74,6 +74,7 @@ public class HiddenObjectTests : GameTest
 			resume.data = new[] { new ResumeLevelData { levelNumber = 5, Items = parts } };
 		}
 		ObjectIdentifier[] picks = resumed ? new ObjectIdentifier[0] : new[] { s.Pickup(T.Batteries), s.Pickup(T.Cassette), s.Pickup(T.TapeRecorder) };
+		ObjectIdentifier crowbar = s.Pickup(T.Crowbar);
 		GiveTapeRecorder cellMate = s.Add<GiveTapeRecorder>(T.GiveTapeRecorder, "tapeRecorderGiven");
 		cellMate.conditionObject = Tray.TapeRecorder;
 		cellMate.code = Point(new Vector3(9, 9, 9));
@@ -84,15 +85,22 @@ public class HiddenObjectTests : GameTest
 		s.Enter();
 		foreach (ObjectIdentifier pick in picks)
 			Tap(pick);
+		Tap(crowbar);
 		Engine.Run(1f);
 		Assert.All(parts, p => Assert.NotNull(s.Entry(p)));
 		s.Select(Tray.TapeRecorder);
 		Tap(cellMate);
-		Engine.Run(1f);
+		Engine.Run(3.5f);
 		Assert.All(parts, p => Assert.Null(s.Entry(p)));
+		// The item after the three moves up the three freed slots to the first.
+		Assert.Equal(600f, At(s.Entry(Tray.Crowbar)).y, 3);
 		Assert.Equal(new Vector3(1, 2, 3), At(cellMate.code));
 		Assert.Empty(s.info.messages);
 		Assert.Empty(Engine.Errors);
+
+		// The database path finds what is left by its sprite, past the removed entries.
+		s.manager.RemovePlayerObject(Tray.Crowbar, false);
+		Assert.Empty(s.manager.playerHiddenObject);
 	}
 
 	[Fact]
