@@ -237,9 +237,9 @@ public class HudScript : MonoBehaviour
 	public void onTimePicked(int val)
 	{
 		// The current rate is recomputed from the new remaining time, so what is left of the bar
-		// now drains over that time. With 30 s left and +15, rate becomes 1/45.
+		// now drains over that time. With 30 s and half the bar left and +15, rate becomes 0.5/45.
 		TimeToComplete_Timer += val;
-		rate = 1f/(TimeToComplete_Timer * 1f);
+		rate = i_timerBar/(TimeToComplete_Timer * 1f);
 	}
 	
 	public void onPlayerHit(float health, float MaxHealth)
@@ -279,7 +279,9 @@ public class HudScript : MonoBehaviour
 			// The panel starts sliding in now. The game itself pauses 0.9 s later so the tween can
 			// play first.
 			pausePanel_.MoveToPostion(0, false, 0f);
-			StartCoroutine(GamePauseCoroutine());
+			// By name, so a resume within the 0.9 s stops it, and a pause stops a resume's wait.
+			StopCoroutine("GameResumeCoroutine");
+			StartCoroutine("GamePauseCoroutine");
 		}
 	}
 	
@@ -301,7 +303,8 @@ public class HudScript : MonoBehaviour
 		if (pausePanel_ != null) {
 			pausePanel_.MoveToPostion(1, false, 0f);
 		}
-		StartCoroutine(GameResumeCoroutine());
+		StopCoroutine("GamePauseCoroutine");
+		StartCoroutine("GameResumeCoroutine");
 		// The game resumes at once, but the HUD comes back only after 0.9 s, and only if the
 		// mission has started.
 		Methods.resumeGame();
@@ -448,6 +451,8 @@ public class HudScript : MonoBehaviour
 	}
 	private IEnumerator showGameoverAfterDelay()
 	{
+		// Shown now, by the ad's close or without an ad, so the close handler goes.
+		GetComponent<ShowTapdaq>().onAdClose -= showGameoverAfterDelay2;
 		GameObject[] Enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
 		foreach (GameObject Enemy in Enemies) 
 		{
@@ -841,6 +846,7 @@ public class HudScript : MonoBehaviour
 
 	private IEnumerator showLvlCompleteAfterDelay(bool isescapelevel)
 	{
+		GetComponent<ShowTapdaq>().onAdClose -= ShowLevelCompleteFailScreen;
 		setLevelOver();
 		// Clearing isGameOver stops startTimer from calling gameOver when it runs out after a win.
 		Constants.isGameOver = false;

@@ -94,6 +94,12 @@ public class HudTests : GameTest
 		Engine.Run(1f);
 		Assert.True(s.hud.hudItems.activeSelf);
 		Assert.NotEqual(Vector3.zero, s.hud.pausePanel_.transform.localPosition);
+		// Resumed within the 0.9 s the panel takes, the game does not pause after all.
+		s.hud.SendMessage("OnPausePressed");
+		Engine.Run(0.5f);
+		s.hud.SendMessage("OnResumePressed");
+		Engine.Run(1f);
+		Assert.Equal(1f, Time.timeScale);
 
 		s.hud.SendMessage("onBackPause");
 		Engine.Run(1f);
