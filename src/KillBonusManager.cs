@@ -30,6 +30,8 @@ public class KillBonusManager : MonoBehaviour
 	private int enemyCount;
 	public GameObject tutorial3CashPos;
 	private int enemiesKilled;
+	// Rebirth enemies already counted down: one rises again after each death, but counts once.
+	private System.Collections.Generic.List<GameObject> rebirthsCounted = new System.Collections.Generic.List<GameObject> ();
 
 	public void TutorialEnemies(GameObject Enemy1, GameObject Enemy2)
 	{
@@ -135,9 +137,12 @@ public class KillBonusManager : MonoBehaviour
 
 		//GA
 		SingeltonBase <GAManager>.Instance.LogDesignEvent (Constants.Return_Game_Mode () + "Mission" + Constants.Selected_Level + ":Enemy" + enemiesKilled  + "Killed");
-		// Each registered enemy decrements once per death; a handler registered twice on one enemy
-		// would count its death twice.
-		enemyCount--;
+		// Each registered enemy decrements once per death, a rebirth enemy on its first death only; a
+		// handler registered twice on one enemy would count its death twice.
+		if (!isReBirthEnemy || !rebirthsCounted.Contains (GO)) {
+			rebirthsCounted.Add (GO);
+			enemyCount--;
+		}
 		killedbar.text = enemiesKilled.ToString ();
 		if (enemyCount == 0) {
 			// Escape levels finish by another route, so reaching zero enemies does not complete

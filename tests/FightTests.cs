@@ -106,8 +106,10 @@ public class FightTests : GameTest
 	[Fact]
 	public void ARelivingEnemyRisesAgainWithoutCountingInTheSession()
 	{
+		PreferenceManager.setEscapeLevel(10);
 		PlayerScene s = PlayerScene.Build(10);
 		s.enemyHealth.is_relive_enemy = true;
+		PlayerScene.Enemy(25);
 		Engine.Run(1.5f);
 		s.killRange.SendMessage("OnTriggerEnter", s.EnemyCollider);
 		s.Press("OnStrangleAtackStart");
@@ -117,6 +119,13 @@ public class FightTests : GameTest
 		Engine.Run(0.2f);
 		Assert.Equal(100f, s.enemyHealth.health);
 		Assert.True(s.enemy.GetComponent<AIController>().enabled);
+		// Killed again, it counts once: the other guard still stands, so the level goes on.
+		Engine.Run(2f);
+		s.killRange.SendMessage("OnTriggerEnter", s.EnemyCollider);
+		s.Press("OnStrangleAtackStart");
+		Assert.Equal(0f, s.enemyHealth.health);
+		Engine.Run(4f);
+		Assert.Equal(10, PreferenceManager.getEscapeLevel());
 		Assert.Empty(Engine.Errors);
 	}
 
