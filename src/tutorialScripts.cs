@@ -259,8 +259,7 @@ public class tutorialScripts : MonoBehaviour {
 				StartCoroutine(endTutorial());
 				break;
 			}
-			StartCoroutine(endTutorial());
-			yield break;
+			yield return new WaitForEndOfFrame();
 		}
 	}
 
