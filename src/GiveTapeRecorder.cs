@@ -23,6 +23,7 @@ public class GiveTapeRecorder : ObjectIdentifier {
 	void DefaultAction ()
 	{
 		tapeRecorderGiven = true;
+		GiveCode ();
 	}
 	
 	// Update is called once per frame

@@ -19,6 +19,7 @@ public class GiveTissue : ObjectIdentifier {
 	void DefaultAction ()
 	{
 		toiletPaperGiven = true;
+		GiveCode ();
 	}
 	// Update is called once per frame
 	void Update () {

@@ -104,6 +104,22 @@ public class HiddenObjectTests : GameTest
 	}
 
 	[Fact]
+	public void LaterLevelsStartWithTheCodeNotesHandedOver()
+	{
+		HiddenObjectScene s = Room(9);
+		GiveTissue family = s.Add<GiveTissue>(T.Family);
+		GiveTapeRecorder cellMate = s.Add<GiveTapeRecorder>(T.GiveTapeRecorder);
+		family.code = Point(Vector3.zero);
+		cellMate.code = Point(Vector3.zero);
+		family.target = Point(new Vector3(1, 2, 3));
+		cellMate.target = Point(new Vector3(3, 2, 1));
+		Engine.Run(2.1f);
+		Assert.Equal(new Vector3(1, 2, 3), At(family.code));
+		Assert.Equal(new Vector3(3, 2, 1), At(cellMate.code));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void WrongItemAndEmptyTapsOnlyShowHints()
 	{
 		HiddenObjectScene s = Room();
