@@ -190,6 +190,7 @@ public class UIManager : MonoBehaviour
 				
 				//update lock status to unlock
 				lockStatus.SetSprite("unlock");
+				enterNum = 0;
 				
 				//disable the screen
 				Invoke("DisableCodeScreen", 1.0f);
