@@ -949,7 +949,7 @@ public class HudScript : MonoBehaviour
 	private void RateUsYES()
 	{
 		PreferenceManager.HasRatedUs = true;
-		
+		RateUs.MoveToPostion(1, false, 0f);
 		Application.OpenURL("");
 	}
 	

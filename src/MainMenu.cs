@@ -90,6 +90,8 @@ public class MainMenu : MonoBehaviour
     bool isShowingConnectingForLeaderboard = false;
     private bool loadingEnergy = false;
     private bool isPlayBtnActive = false;
+    // The panel's own refill texts, put back after the full-energy message.
+    private string energyFillShown, energyFillShown2;
 
     public static bool IsTutorialAllowed = false;
 
@@ -162,6 +164,8 @@ public class MainMenu : MonoBehaviour
         Constants.level = PreferenceManager.getXP_LEVEL();
 
         StartCoroutine(UpdateEnergyBar());
+        energyFillShown = energyFillText.text;
+        energyFillShown2 = energyFillText2.text;
 
         if(!Constants.OnNextPressed)
             SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen"); 
@@ -551,6 +555,10 @@ public class MainMenu : MonoBehaviour
             energyFillText2.text = " ";
 			energyTime.text =" ";
 		}
+		else {
+			energyFillText.text = energyFillShown;
+			energyFillText2.text = energyFillShown2;
+		}
 		Energy.MoveToPostion (0, false, 0);
 		if(TopBar!=null)
 		TopBar.SetActive(false);
@@ -660,6 +668,7 @@ public void OnEnergyAutoClose()
 
 	void RateUsYES(){
 		PreferenceManager.HasRatedUs = true;
+		RateUs.MoveToPostion(1, false, 0);
 		SetIgnoreInput (false);
 		Application.OpenURL ("market://details?id=com.example.escapegame");
 	}

@@ -78,6 +78,12 @@ public class MenuPanelTests : GameTest
 		Assert.False(menu.energyFillButton.activeSelf);
 		Assert.Equal(25, PreferenceManager.getPlayerCoins());
 		Assert.True(Shown(menu.Energy));
+
+		// Opened again with energy spent, it shows its refill texts again.
+		Press(menu, "OnEnergyRefillCanceled");
+		EnergyManager.UseEnergy();
+		Press(menu, "OnEnergyPressed");
+		Assert.Equal("", menu.energyFillText.text + menu.energyFillText2.text);
 	}
 
 	[Fact]
