@@ -196,6 +196,7 @@ public class ObjectIdentifier : MonoBehaviour {
             yield return new WaitForSeconds(0.05f);
             count = count + 4;
         }
+        obj.transform.localPosition = objPos;
     }
 
     public void moveObject(GameObject obj_Src, GameObject destination, float time)

@@ -146,14 +146,15 @@ public class StickManEscape : MonoBehaviour
     bool lockBool = true;
     /// <summary>
     /// Turns the camera pivot's yaw toward 90 while the player stays at a locked door with the key.
-    /// It ends inside 89 to 91, or when OnTriggerExit clears lerpCoBool. The flag is then set back
-    /// to true so the next door entry can run it again.
+    /// It ends inside 89 to 91, or when OnTriggerExit clears lerpCoBool. Each door entry sets the
+    /// flag again, and so does the end of the turn.
     /// </summary>
     IEnumerator lerpCoroutine()
     {
         if (lockBool == true)
         {
             GameObject objCam = GameObject.FindGameObjectWithTag("CameraPivot");
+            lerpCoBool = true;
             while (lerpCoBool == true)
             {
 
@@ -199,7 +200,8 @@ public class StickManEscape : MonoBehaviour
                 rot = new Vector3(rot.x, Mathf.LerpAngle(rot.y, 0, Time.deltaTime), rot.z);
                 objCam.transform.eulerAngles = rot;
 
-                if (objCam.transform.eulerAngles.y >= -1 && objCam.transform.eulerAngles.y <= 1)
+                // Turning down through 360 the yaw nears 0 from above 359.
+                if (objCam.transform.eulerAngles.y >= 359 || objCam.transform.eulerAngles.y <= 1)
                 {
                     isWinCam = false;
                 }

@@ -12,12 +12,14 @@ public class Tank3DAnimator : MonoBehaviour
 	private void OnEnable()
 	{
 		HideArrows();						// hide arrows
-		StartCoroutine(AnimateArrows());	// start visual on path
+		StartCoroutine("AnimateArrows");	// start visual on path
 	}
 
 	private void OnDisable()
 	{
-		// When disabled, all arrows are left showing.
+		// When disabled, the animation stops (OnEnable starts it again) and all arrows are left
+		// showing.
+		StopCoroutine("AnimateArrows");
 		foreach (Transform t in Arrows)
 		{
 			if (t != null)

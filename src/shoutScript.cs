@@ -26,7 +26,6 @@ public class shoutScript : MonoBehaviour {
         // The check and the deduction use the same price, so cash never goes below zero here.
         if (PreferenceManager.getPlayerCash() >= BribeMoney)
 		{
-			gameObject.SetActive(false);
 			// Takes whichever object FindGameObjectWithTag returns first with the enemy tag,
 			// overwriting the Inspector value.
 			BribedSoldier=GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_ENEMY);
@@ -39,8 +38,10 @@ public class shoutScript : MonoBehaviour {
                 // Patrol and AI are turned off so they cannot override the new NavMesh
                 // destination.
                 BribedSoldier.GetComponent<Animator>().SetFloat("Translate", 0.01f);
+                // Paid, and the button hidden, only when a soldier was bribed.
+                gameObject.SetActive(false);
+                PreferenceManager.setPlayerCash(PreferenceManager.getPlayerCash()-BribeMoney);
             }
-			PreferenceManager.setPlayerCash(PreferenceManager.getPlayerCash()-BribeMoney);
         }
         else
         {
