@@ -77,7 +77,8 @@ public class TapOnHiddenObjects : MonoBehaviour {
                     if (HiddenObjectTutorial.tutorialSteps == obj.GetComponent<TutorialSteps>().tutorialStepNo)
                     {
                         // levelsHiddenObjects is indexed by level number, so it must have an entry
-                        // for every level played.
+                        // for every level played. Each pickup counts one more object found.
+                        hiddenObjectCounter++;
                         SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                         tapSound.Play();
                        
@@ -93,6 +94,7 @@ public class TapOnHiddenObjects : MonoBehaviour {
                 }
                 else
                 {
+                    hiddenObjectCounter++;
                     SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                     tapSound.Play();
                   

@@ -105,7 +105,7 @@ public class TrayItems : MonoBehaviour
 	
 	/// <summary>
 	/// Shows a popup text; a popup already open is snapped hidden first, then slid back in and
-	/// auto-hidden after 5 seconds.
+	/// auto-hidden after 5 seconds. Within 1.5 s of the last show it only takes the new text.
 	/// </summary>
 	public void ShowMessgae(string txt)
 	{
@@ -115,7 +115,8 @@ public class TrayItems : MonoBehaviour
 		
 		Methods.UpdateText(popUp.PopUpText, txt.ToString());
 		
-		if(isPopUpEnabled)
+		// An open popup held by the tween lock keeps showing, with the new text.
+		if(isPopUpEnabled && !isTweenWorking)
 		{
 			// Zero time makes the hide instant before the show tween starts.
 			popDialog.time = 0.0f;
