@@ -31,7 +31,7 @@ public class KillBonusManager : MonoBehaviour
 	public GameObject tutorial3CashPos;
 	private int enemiesKilled;
 	// Rebirth enemies already counted down: one rises again after each death, but counts once.
-	private System.Collections.Generic.List<GameObject> rebirthsCounted = new System.Collections.Generic.List<GameObject> ();
+	private System.Collections.Generic.HashSet<GameObject> rebirthsCounted = new System.Collections.Generic.HashSet<GameObject> ();
 
 	public void TutorialEnemies(GameObject Enemy1, GameObject Enemy2)
 	{
@@ -139,8 +139,7 @@ public class KillBonusManager : MonoBehaviour
 		SingeltonBase <GAManager>.Instance.LogDesignEvent (Constants.Return_Game_Mode () + "Mission" + Constants.Selected_Level + ":Enemy" + enemiesKilled  + "Killed");
 		// Each registered enemy decrements once per death, a rebirth enemy on its first death only; a
 		// handler registered twice on one enemy would count its death twice.
-		if (!isReBirthEnemy || !rebirthsCounted.Contains (GO)) {
-			rebirthsCounted.Add (GO);
+		if (!isReBirthEnemy || rebirthsCounted.Add (GO)) {
 			enemyCount--;
 		}
 		killedbar.text = enemiesKilled.ToString ();
