@@ -519,7 +519,7 @@ public class HudScript : MonoBehaviour
 		if(EnergyManager.HasEnoughEnergyToPlay())
 		{
 			// Level 4 does not spend energy while its cart tutorial is unfinished.
-			if(Constants.Selected_Level == 4 && PreferenceManager.getcarttutorial() != 1)
+			if(Constants.Selected_Level == Constants.laserTutorial && PreferenceManager.getcarttutorial() != 1)
 			{
 			}
 			else
@@ -605,13 +605,13 @@ public class HudScript : MonoBehaviour
 		Constants.isContinuePressed = true;
 		hudItems.SetActive (true);
 		// Each tutorial level hides pause until its tutorial is done.
-		if (Constants.Selected_Level == 1 && PreferenceManager.getMovementtutorial () != 1) {
+		if (Constants.Selected_Level == Constants.movementTutorialLevel && PreferenceManager.getMovementtutorial () != 1) {
 			pauseBtn.SetActive (false);
-		} else if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial() != 1) {
+		} else if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial() != 1) {
 			pauseBtn.SetActive (false);
 		} else if (Constants.Selected_Level == 3 && PreferenceManager.GetFireExtinguisherTutorial() != 1) {
 			pauseBtn.SetActive (false);
-		} else if (Constants.Selected_Level == 4 && PreferenceManager.getcarttutorial() != 1) {
+		} else if (Constants.Selected_Level == Constants.laserTutorial && PreferenceManager.getcarttutorial() != 1) {
 			pauseBtn.SetActive (false);
 		} else if (Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial() != 1) {
 			pauseBtn.SetActive (false); 
@@ -678,15 +678,15 @@ public class HudScript : MonoBehaviour
 			Constants.isContinuePressed = true;
 			MissionScreen.MoveToPostion(1,false,0f);
 			hudItems.SetActive (true);
-			if (Constants.Selected_Level == 1 && PreferenceManager.getMovementtutorial () != 1) 
+			if (Constants.Selected_Level == Constants.movementTutorialLevel && PreferenceManager.getMovementtutorial () != 1) 
 			{
 				pauseBtn.SetActive (false);
 			} 
-			else if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial() != 1) 
+			else if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial() != 1) 
 			{
 				pauseBtn.SetActive (false);
 			} 
-			else if (Constants.Selected_Level == 3 && PreferenceManager.getHiddenObjectsTutorial() != 1) 
+			else if (Constants.Selected_Level == Constants.hiddenObjectsTutorial && PreferenceManager.getHiddenObjectsTutorial() != 1) 
 			{
 				pauseBtn.SetActive (false);
 			} 
@@ -779,10 +779,10 @@ public class HudScript : MonoBehaviour
 	
 	public void DisableAllEnemies()
 	{
-		GameObject[] e = GameObject.FindGameObjectsWithTag("EnemyTank") ;
-		foreach(GameObject g in e)
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("EnemyTank") ;
+		foreach(GameObject enemy in enemies)
 		{
-			g.SetActive(false);
+			enemy.SetActive(false);
 		}
 	}
 	
@@ -799,16 +799,16 @@ public class HudScript : MonoBehaviour
 		playerWin.Play();
 		Invoke("ResumeBgMusic",3f);
 		Invoke ("playermovementdisabled", 0.5f);
-		int temp = PreferenceManager.getPlayerCash();
+		int savedCash = PreferenceManager.getPlayerCash();
 		
-		GameObject[] b = GameObject.FindGameObjectsWithTag("CashBonus") ;
-		foreach(GameObject g in b)
+		GameObject[] bonuses = GameObject.FindGameObjectsWithTag("CashBonus") ;
+		foreach(GameObject bonus in bonuses)
 		{
 			// Cash bonuses still in the scene are added to the cash collected, then the sum is
 			// added to the saved cash.
-			collectedCash += g.GetComponent<Bonus>().value;
+			collectedCash += bonus.GetComponent<Bonus>().value;
 		}
-		PreferenceManager.setPlayerCash(temp + collectedCash);
+		PreferenceManager.setPlayerCash(savedCash + collectedCash);
 
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Mission" + Constants.Selected_Level  + ":Success");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission"+ Constants.Selected_Level +":Success");
@@ -940,10 +940,10 @@ public class HudScript : MonoBehaviour
 
 	public void ResumeBgMusic()
 	{
-		GameObject g = GameObject.FindGameObjectWithTag("BackGroundMusic") ;
-		if(g)
+		GameObject bgMusic = GameObject.FindGameObjectWithTag("BackGroundMusic") ;
+		if(bgMusic)
 		{
-			g.GetComponent<AudioSource>().volume = 0.69f ;
+			bgMusic.GetComponent<AudioSource>().volume = 0.69f ;
 		}
 	}
 	private void RateUsYES()

@@ -30,8 +30,8 @@ public class LevelButtonController : MonoBehaviour
 				lockedState.SetActive (false);
 				// Star count is the sum of three saved star slots and indexes Active_Stars, so
 				// that array needs as many entries as the total can reach.
-				int LocalLevel = (PreferenceManager.getLevelStars (level, 1) + PreferenceManager.getLevelStars (level, 2) + PreferenceManager.getLevelStars (level, 3));
-				for (int i = 0; i < LocalLevel; i++) {
+				int starCount = (PreferenceManager.getLevelStars (level, 1) + PreferenceManager.getLevelStars (level, 2) + PreferenceManager.getLevelStars (level, 3));
+				for (int i = 0; i < starCount; i++) {
 					Active_Stars [i].SetActive (true);
 				}
                 

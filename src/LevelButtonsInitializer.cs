@@ -57,12 +57,10 @@ public class LevelButtonsInitializer : MonoBehaviour
 	}
 	void InitializeChapLevels (int chapNumber)
 	{
-		int start = 0;
-		int end = 0;
 		// Hardcodes ten per chapter, ignoring levelsInChap; chapter 3 shows buttons at indices 20
 		// to 29.
-		start = (chapNumber - 1) * 10;
-		end = chapNumber * 10;
+		int start = (chapNumber - 1) * 10;
+		int end = chapNumber * 10;
 		for (int i =0; i< levels.Length; i++) {
 			if (i >= start && i < end) {
 				levels [i].gameObject.SetActive (true);

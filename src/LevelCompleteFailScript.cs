@@ -244,9 +244,9 @@ public class LevelCompleteFailScript : MonoBehaviour
 	{
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
 		for (int i = 0; i < enemies.Length; i++) {
-			AudioSource[] asrs = enemies [i].GetComponents<AudioSource> ();
-			for (int j = 0; j < asrs.Length; j++)
-				Methods.stopSound (asrs [j]);
+			AudioSource[] audioSources = enemies [i].GetComponents<AudioSource> ();
+			for (int j = 0; j < audioSources.Length; j++)
+				Methods.stopSound (audioSources [j]);
 		}
 	}
 }

@@ -176,14 +176,14 @@ public class MainMenu : MonoBehaviour
         reloadCash();
         Constants.Current_Scene = Constants.Android_Scene.MENU;
 
-        int val1 = 1;
-        int val2 = 1;
+        int progress = 1;
+        int needed = 1;
 
-        // val1 and val2 come back as progress within the current level; e.g. 3 of 4 gives a bar
-        // scale of 0.75. val2 must not be 0, otherwise the division yields infinity or NaN.
-        int levelXPlevel = PreferenceManager.getXP_LEVEL(ref val1, ref val2);
+        // progress and needed come back as progress within the current level; e.g. 3 of 4 gives a bar
+        // scale of 0.75. needed must not be 0, otherwise the division yields infinity or NaN.
+        int levelXPlevel = PreferenceManager.getXP_LEVEL(ref progress, ref needed);
         levelNumber.text = levelXPlevel.ToString();
-        levelBar.localScale = new Vector3((float)val1 / val2, 1, 1);
+        levelBar.localScale = new Vector3((float)progress / needed, 1, 1);
 
         InAppHandler.initialize();
 
@@ -318,17 +318,17 @@ public class MainMenu : MonoBehaviour
         int outputVal = 0;
         for (int i = 1; i <= 4; i++)
         {
-            int val = 0;
+            int digit = 0;
             if(i == 4)
             {
-                val = UnityEngine.Random.Range(1,10);
+                digit = UnityEngine.Random.Range(1,10);
             }
             else
             {
-                val = UnityEngine.Random.Range(0,10);
+                digit = UnityEngine.Random.Range(0,10);
             }
             
-            outputVal += Convert.ToInt32(val * Math.Pow(10, i-1));
+            outputVal += Convert.ToInt32(digit * Math.Pow(10, i-1));
         }
         
         Constants.doorCodes [indexNumber] = outputVal;
@@ -352,13 +352,13 @@ public class MainMenu : MonoBehaviour
         // The tutorials run in order, levels 1, 2 and 3, each until its preference flag is 1; they
         // load at once, with no energy check.
         if (PreferenceManager.getMovementtutorial() != 1) {
-			Constants.Selected_Level = 1;
+			Constants.Selected_Level = Constants.movementTutorialLevel;
 			StartCoroutine (loadLevelAfterDelay ());
 		} else if (PreferenceManager.getFighttutorial() != 1) {
-			Constants.Selected_Level = 2;
+			Constants.Selected_Level = Constants.fightTutorialLevel;
 			StartCoroutine (loadLevelAfterDelay ());
 		} else if (PreferenceManager.getHiddenObjectsTutorial() != 1) {
-			Constants.Selected_Level = 3;
+			Constants.Selected_Level = Constants.hiddenObjectsTutorial;
 			StartCoroutine (loadLevelAfterDelay ());
 		} else
 			if (PreferenceManager.isFirstLaunch())

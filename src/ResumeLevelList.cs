@@ -17,22 +17,22 @@ public class ResumeLevelList : MonoBehaviour {
 
     public void setResumeData()
     {
-        // Searches down from the previous level for the first level with data; foundLevel true
-        // means still searching.
+        // Searches down from the previous level for the first level with data; searching stays
+        // true until one is found.
         int level = Constants.Selected_Level - 1;
         int index = -1;
-        bool foundLevel = true;
-        while (level > 0 && foundLevel)
+        bool searching = true;
+        while (level > 0 && searching)
         {
-            for (int i = 0; i < data.Length && foundLevel; i++)
+            for (int i = 0; i < data.Length && searching; i++)
             {
                 if (data[i].levelNumber == level)
                 {
                     index = i;
-                    foundLevel = false;
+                    searching = false;
                 }
             }
-            if (foundLevel)
+            if (searching)
             {
                 // Moves one level down only when no entry matched; the search ends at level 1, so
                 // level 0 entries are never used.
