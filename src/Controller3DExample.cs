@@ -107,20 +107,19 @@ public class Controller3DExample : MonoBehaviour
 
         if (Constants.retryWithPromoTank && Constants.discountedWeaponInfo != null)
         {
-            equippedTank = (int)Constants.discountedWeaponInfo.id - 1; 
+            equippedTank = Constants.discountedWeaponInfo.id - 1; 
         }
 		GetComponent<AttackAnimationEventReciever>().weapon = weapons[0];
 	}
 
     /// <summary>
-    /// var indexes weapons directly and must be within its bounds.
+    /// weaponIndex indexes weapons directly and must be within its bounds.
     /// </summary>
-    public void UpdateWeapon(int var)
+    public void UpdateWeapon(int weaponIndex)
     {
-        int equippedTank = var;
-        GetComponent<AttackAnimationEventReciever>().weapon = weapons[equippedTank];
+        GetComponent<AttackAnimationEventReciever>().weapon = weapons[weaponIndex];
         GetComponent<AttackAnimationEventReciever>().weapon.SetIsPlayer(true);
-        weapons[equippedTank].gameObject.SetActive(true);
+        weapons[weaponIndex].gameObject.SetActive(true);
     }
 	
 	
@@ -267,15 +266,15 @@ public class Controller3DExample : MonoBehaviour
 
 			    if (interval % 10 == 0)
 			    {
-				    float tt = (Mathf.Abs(upMove.z)>Mathf.Abs(upMove.x))?Mathf.Abs(upMove.z):Mathf.Abs(upMove.x);
-				    tt = Mathf.Sqrt(upMove.z*upMove.z + upMove.x*upMove.x);
+				    float stickMagnitude = (Mathf.Abs(upMove.z)>Mathf.Abs(upMove.x))?Mathf.Abs(upMove.z):Mathf.Abs(upMove.x);
+				    stickMagnitude = Mathf.Sqrt(upMove.z*upMove.z + upMove.x*upMove.x);
 				    // Stick magnitudes under 0.4 count as standing still. For example, (0.3, 0.4)
 				    // gives 0.5 and sets Translate to 3.0.
-				    if (tt > 0 && tt < 0.4f)
+				    if (stickMagnitude > 0 && stickMagnitude < 0.4f)
 				    {
-					    tt = 0;
+					    stickMagnitude = 0;
 				    }
-				    playerAnim.SetFloat("Translate", tt*6);
+				    playerAnim.SetFloat("Translate", stickMagnitude*6);
 			    }
 		     
 	}
@@ -286,8 +285,8 @@ public class Controller3DExample : MonoBehaviour
 	
 	void MoveWithEvent(Vector3 inputMovement)
 	{
-		Vector3 temp = new Vector3(inputMovement.x, 0, inputMovement.y);
-		CommonMovementMethod(temp);
+		Vector3 movement = new Vector3(inputMovement.x, 0, inputMovement.y);
+		CommonMovementMethod(movement);
 	}
 	
 	void CommonMovementMethod(Vector3 movement)
@@ -353,8 +352,8 @@ public class Controller3DExample : MonoBehaviour
 	void MagicPartilce()
 	{
         freezeOund.Play();
-		GameObject gg = Instantiate(magicParticle, magicParticlePos.position, Quaternion.identity) as GameObject;
-		gg.transform.parent = magicParticlePos.transform;
+		GameObject particle = Instantiate(magicParticle, magicParticlePos.position, Quaternion.identity) as GameObject;
+		particle.transform.parent = magicParticlePos.transform;
 	}
 	
 	void DelayFreeze()
@@ -543,14 +542,14 @@ public class Controller3DExample : MonoBehaviour
          // spraying, refills to 1 and hides the extinguisher button.
          while (fireExtDecreasing)
          {
-             Vector2 temp = clip.clipTopRight;
-             temp.y -= 0.05f;
-             clip.clipTopRight = temp;
+             Vector2 topRight = clip.clipTopRight;
+             topRight.y -= 0.05f;
+             clip.clipTopRight = topRight;
              if (clip.clipTopRight.y <= 0f)
              {
                  stopFireWithExtinguisher();
-                 temp.y = 1f;
-                 clip.clipTopRight = temp;
+                 topRight.y = 1f;
+                 clip.clipTopRight = topRight;
                  gameObject.GetComponent<AttackAnimationEventReciever>().FireExtingusherButton.SetActive(false);
              }
              yield return new WaitForSeconds(1f);
@@ -559,9 +558,9 @@ public class Controller3DExample : MonoBehaviour
 
      public void setFireExtinguisherCapacity()
      {
-         Vector2 temp = clip.clipTopRight;
-         temp.y = 1f;
-         clip.clipTopRight = temp;
+         Vector2 topRight = clip.clipTopRight;
+         topRight.y = 1f;
+         clip.clipTopRight = topRight;
      }
 
      public void clearFireWithExtinguisher()
@@ -757,19 +756,19 @@ public class Controller3DExample : MonoBehaviour
 	{
 		// The int overload returns 0 to 99. Values 51 to 99 (49 in all) give 1, and the other 51
 		// give 4.
-		int temp = (int)UnityEngine.Random.Range(0,100);
-		return ((temp > 50)? 1:4);
+		int roll = UnityEngine.Random.Range(0,100);
+		return ((roll > 50)? 1:4);
 	}
 	
 	IEnumerator EnableSuperMove()
 	{
 		int i = 0;
-		float tmp = 1;
+		float barValue = 1;
 		// 101 steps at 0.1 s take about 10 s. The bar goes from 1 down to about 0.
 		while(i<=100)
 		{
-			SuperMoveBar.Value = tmp;
-			tmp = tmp - 0.01f;
+			SuperMoveBar.Value = barValue;
+			barValue = barValue - 0.01f;
 			i++;
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -813,8 +812,8 @@ public class Controller3DExample : MonoBehaviour
     {
         AudioSource soundSource = gameObject.GetComponent<AudioSource>();
         // The int overload excludes the max, so each clip plays half the time.
-        int tempval = UnityEngine.Random.Range(0, 2);
-        if (tempval == 0)
+        int clipChoice = UnityEngine.Random.Range(0, 2);
+        if (clipChoice == 0)
         {
             soundSource.PlayOneShot(victorySound);
         }

@@ -72,30 +72,30 @@ public class ShipController : MonoBehaviour
 	{
 		// Both headings are brought into 0 to 360, then the body angle is taken relative to the
 		// turret and wrapped into -180 to 180.
-		float angle1 = (transform.rotation.eulerAngles.y + 360)%360;
-		float angle2 = (toFollow.transform.rotation.eulerAngles.y + 360)%360;
-		angle1 -= angle2;
-		angle2 -= angle2;
+		float bodyAngle = (transform.rotation.eulerAngles.y + 360)%360;
+		float turretAngle = (toFollow.transform.rotation.eulerAngles.y + 360)%360;
+		bodyAngle -= turretAngle;
+		turretAngle -= turretAngle;
 
 
-		if (angle1 < -180) {
-			angle1 += 360;
+		if (bodyAngle < -180) {
+			bodyAngle += 360;
 		}
 
-		if (angle1 > 180) {
-			angle1 -= 360;
+		if (bodyAngle > 180) {
+			bodyAngle -= 360;
 		}
 
 		// Within 5 degrees of the turret, the tank drives straight; otherwise it spins toward it.
-		if( angle2 + 5> Mathf.Abs(angle1))
+		if( turretAngle + 5> Mathf.Abs(bodyAngle))
 		{
 			moveForward ();
 		}
-		else if (angle1 > angle2) {
+		else if (bodyAngle > turretAngle) {
 			speedLeft =- forwardTorque * steerTorque * steerBiasLow;
 			speedRight = forwardTorque * steerTorque * steerBiasHigh * 1.1f;
 		}
-		else if(angle1 < angle2)
+		else if(bodyAngle < turretAngle)
 		{
 			speedLeft = forwardTorque * steerTorque * steerBiasHigh;
 			speedRight = -forwardTorque * steerTorque * steerBiasLow;

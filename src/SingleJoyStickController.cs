@@ -226,18 +226,18 @@ public class SingleJoyStickController : MonoBehaviour
             {
                 // A drag of a quarter screen width in one frame gives a full turn factor of 1; on
                 // a 1000 pixel screen, 50 pixels gives 0.2.
-                float f = Mathf.Clamp(moveVector.x / (Screen.width / 4f), 0, 1);
+                float turnFactor = Mathf.Clamp(moveVector.x / (Screen.width / 4f), 0, 1);
 
-                Tank.turnTurretRight(f);
-                OnTurnTurretRight(f);
+                Tank.turnTurretRight(turnFactor);
+                OnTurnTurretRight(turnFactor);
             }
             else
             {
-                float f = Mathf.Clamp(moveVector.x / (Screen.width / 4f), -1, 0);
+                float turnFactor = Mathf.Clamp(moveVector.x / (Screen.width / 4f), -1, 0);
 
-                Tank.turnTurretLeft(-f);
+                Tank.turnTurretLeft(-turnFactor);
                 // Listeners get the negative factor, while the tank gets its positive magnitude.
-                OnTurnTurretLeft(f);
+                OnTurnTurretLeft(turnFactor);
             }
         }
     }

@@ -183,18 +183,18 @@ public class StickManEscape : MonoBehaviour
     /// </summary>
     public IEnumerator  WinCamera()
     {
-        bool condition1 = false;
+        bool turnToZero = false;
         GameObject objCam = GameObject.FindGameObjectWithTag("CameraPivot");
         Vector3 rot = objCam.transform.eulerAngles;
         if (rot.y>=100 && rot.y<=260)
         {
-            condition1 = true;
+            turnToZero = true;
         }
 
         yield return new WaitForEndOfFrame();
         while (isWinCam == true)
         {
-            if (condition1 == true)
+            if (turnToZero == true)
             {
                 rot = objCam.transform.eulerAngles;
                 rot = new Vector3(rot.x, Mathf.LerpAngle(rot.y, 0, Time.deltaTime), rot.z);
@@ -267,11 +267,11 @@ public class StickManEscape : MonoBehaviour
         // else clears the flag, the player walks forever.
         while (Constants.startWalking == true)
         {
-            Vector3 tempRot = gameObject.transform.eulerAngles;
+            Vector3 savedRot = gameObject.transform.eulerAngles;
             // LookAt also tilts toward a higher or lower centre, so the x and z saved before it
             // are put back. Only the yaw changes.
             gameObject.transform.LookAt(centre.transform.position);
-            gameObject.transform.eulerAngles = new Vector3(tempRot.x, gameObject.transform.eulerAngles.y, tempRot.z);
+            gameObject.transform.eulerAngles = new Vector3(savedRot.x, gameObject.transform.eulerAngles.y, savedRot.z);
 
             yield return new WaitForSeconds(1);
         }
@@ -317,7 +317,7 @@ public class StickManEscape : MonoBehaviour
         {
             if (collision.gameObject.tag.Equals(Constants.TANK3D_TAG_ESCAPE_CHECKPOINT))
             {
-                if (Constants.Selected_Level == 2)
+                if (Constants.Selected_Level == Constants.fightTutorialLevel)
                 {
                     if (PreferenceManager.getFighttutorial() != 1)
                     {
@@ -378,11 +378,11 @@ public class StickManEscape : MonoBehaviour
                 
             if (Constants.Selected_Level == 4)
             {
-                // scnarioSteps stops increasing at 2, while temp and hintNumber grow with every
+                // scnarioSteps stops increasing at 2, while hintsTaken and hintNumber grow with every
                 // hint.
                 if (Level4Scenario.scnarioSteps < 2)
                     Level4Scenario.scnarioSteps++;
-                Level4Scenario.temp++;
+                Level4Scenario.hintsTaken++;
                 ArrowGuiding.hintNumber++;
             }
 

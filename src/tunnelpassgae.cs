@@ -10,7 +10,7 @@ public class tunnelpassgae : MonoBehaviour
     public Vector3 end_position_offset;
     public GameObject fadeIn;
     AudioSource fadeInSound;
-    Vector3 playertransform;
+    Vector3 savedLocalPosition;
     // Use this for initialization
     void Start ()
     {
@@ -25,7 +25,7 @@ public class tunnelpassgae : MonoBehaviour
     {
         if (other.gameObject.tag == Constants.TANK3D_TAG_PLAYER)
         {
-            playertransform = other.gameObject.transform.localPosition;
+            savedLocalPosition = other.gameObject.transform.localPosition;
             fadeIn.SetActive(true);
             // The NavMeshAgent is off while the parent moves so the agent does not pull the player
             // back.
@@ -43,7 +43,7 @@ public class tunnelpassgae : MonoBehaviour
         // Waits 0.3 seconds, then puts back the local position saved at entry and turns the agent
         // on again.
         yield return new WaitForSeconds(0.3f);
-        obj.gameObject.transform.localPosition = playertransform;
+        obj.gameObject.transform.localPosition = savedLocalPosition;
         obj.gameObject.GetComponent<NavMeshAgent>().enabled = true;
 
     }
@@ -58,10 +58,10 @@ public class tunnelpassgae : MonoBehaviour
     void ResetFade()
     {
         fadeIn.SetActive(false);
-        Color tempred = Color.black;
+        Color fadeColor = Color.black;
         // Color alpha runs from 0 to 1, so 255 gives full opacity.
-        tempred.a= 255;
-        fadeIn.GetComponent<tk2dSprite>().color = tempred;
+        fadeColor.a= 255;
+        fadeIn.GetComponent<tk2dSprite>().color = fadeColor;
     }
 
 }

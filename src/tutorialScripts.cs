@@ -169,7 +169,7 @@ public class tutorialScripts : MonoBehaviour {
   				 interiorOnOff = GameObject.Find ("InteriorOnOff").GetComponent<InteriorOnOff> ();
 				 interiorOnOff.InteriorOff();
 
-			} else if (Constants.Selected_Level == 2) {
+			} else if (Constants.Selected_Level == Constants.fightTutorialLevel) {
 
 			Invoke("DisableButtons",1f);
 			TutorialMsg.SetActive(false);
@@ -205,10 +205,10 @@ public class tutorialScripts : MonoBehaviour {
 	/// </summary>
 	IEnumerator FirmhandOnEnemy(){
 		EnemyPointer.SetActive(true);
-		float tm = 0f;
-		while(tm < 1f){
+		float elapsed = 0f;
+		while(elapsed < 1f){
 			EnemyPointer.transform.localPosition = new Vector3(LastEnemy.transform.localPosition.x - 100f,LastEnemy.transform.localPosition.y,EnemyPointer.transform.localPosition.z);
-			tm+=Time.deltaTime;
+			elapsed+=Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
 	}

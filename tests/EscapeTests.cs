@@ -80,7 +80,7 @@ public class EscapeTests : GameTest
 		Assert.Equal(100f, s.health.health);
 		Assert.Equal(3, Constants.tutorialIncremental);
 		Assert.Equal(2, Level4Scenario.scnarioSteps);
-		Assert.Equal(3, Level4Scenario.temp);
+		Assert.Equal(3, Level4Scenario.hintsTaken);
 		Assert.Equal(3, ArrowGuiding.hintNumber);
 		Assert.Contains("Mission4:CheckPoint3", GAManager.designEvents);
 		Assert.Equal(3, s.player.GetComponent<AudioSource>().played.FindAll(c => c == s.escape.CollectSound).Count);
