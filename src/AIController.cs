@@ -126,7 +126,7 @@ public class AIController : MonoBehaviour
         Constants.enemySound = false;
 		// Tutorial levels hide the sight cone and block chasing until the matching tutorial
 		// preference reads 1.
-		if ((Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial () != 1) ||
+		if ((Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial () != 1) ||
 			(Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial () != 1)) {
 			is_tutorial = true;
 			lineofsight.SetActive (false);
@@ -244,11 +244,11 @@ public class AIController : MonoBehaviour
         {
             isAlert = true;
 			if (isAlert) {
-				Color colorx = Color.red;
-                colorx.a = 0.1f;
+				Color sightColor = Color.red;
+                sightColor.a = 0.1f;
                
 				if( lineofsight != null && lineofsight.activeSelf ) {                    
-                    lineofsight.GetComponent<tk2dSprite>().color = colorx;
+                    lineofsight.GetComponent<tk2dSprite>().color = sightColor;
 				}
             }
             float rotationSpeed = 2f;
@@ -331,11 +331,10 @@ public class AIController : MonoBehaviour
     IEnumerator InSight()
     {
         yield return new WaitForSeconds(1f);
-        HealthController hc = null;
-        hc = player.GetComponent<HealthController>();
+        HealthController playerHealth = player.GetComponent<HealthController>();
         // Reports the player's current health with zero damage, so the HUD reacts without taking
         // health.
-        FindObjectOfType<HudScript>().onPlayerHit(0f, hc.health);
+        FindObjectOfType<HudScript>().onPlayerHit(0f, playerHealth.health);
         inSightRunning = false;
     }
     void soundDelay()
@@ -421,11 +420,11 @@ public class AIController : MonoBehaviour
                                 GameObject hitPlayer = hit.collider.gameObject;
                                 if (hitPlayer.tag.Equals(Constants.TANK3D_TAG_PLAYER))
                                 {
-                                    Color colorx = Color.red;
-                                    colorx.a = 0.4f;
+                                    Color sightColor = Color.red;
+                                    sightColor.a = 0.4f;
                                     if (lineofsight != null)
                                     {
-                                        lineofsight.GetComponent<tk2dSprite>().color = colorx;
+                                        lineofsight.GetComponent<tk2dSprite>().color = sightColor;
                                     }
                                     isAlert = true;
                                     if (!is_tutorial)
@@ -473,11 +472,11 @@ public class AIController : MonoBehaviour
                         GameObject hitPlayer = hit.collider != null ? hit.collider.gameObject : player;
                         if (hitPlayer.tag.Equals(Constants.TANK3D_TAG_PLAYER))
                         {
-                            Color colorx = Color.red;
-                            colorx.a = 0.4f;
+                            Color sightColor = Color.red;
+                            sightColor.a = 0.4f;
                             if (lineofsight != null)
                             {
-                                lineofsight.GetComponent<tk2dSprite>().color = colorx;
+                                lineofsight.GetComponent<tk2dSprite>().color = sightColor;
                             }
                             isAlert = true;
                             if (!is_tutorial)
@@ -521,13 +520,13 @@ public class AIController : MonoBehaviour
 				float hitDistance = Vector3.Distance (RayCastPositions [0].transform.position, hit.point);
 				UpdateScale (hitDistance);
 				if (hitPlayer.tag.Equals (Constants.TANK3D_TAG_PLAYER)) {
-                    Color colorx = Color.red;
-                    colorx.a = 0.4f;
+                    Color sightColor = Color.red;
+                    sightColor.a = 0.4f;
                    
 
                     if (lineofsight != null)
                     {
-                        lineofsight.GetComponent<tk2dSprite>().color = colorx;
+                        lineofsight.GetComponent<tk2dSprite>().color = sightColor;
                     }
 					isAlert = true;
 					if (!is_tutorial) {

@@ -32,7 +32,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
          {
             if (i == component_number)
                 playerHandComponents[i].SetActive(true);
-            else if(i != 4)
+            else if(i != (int)playerComponents.punch)
                 playerHandComponents[i].SetActive(false);
          }
     }
@@ -103,7 +103,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
             // Every pickup spawns the effect 0.5 units above the pickup's position.
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
             
             int playerCompNumber = (int)playerComponents.Gun;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -116,7 +116,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             PlayerAnim.SetFloat("IdelEmptyHandorNot", 0);
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 
             int playerCompNumber = (int)playerComponents.sword;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -133,7 +133,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 
             int playerCompNumber = (int)playerComponents.staff;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -148,7 +148,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 
             int playerCompNumber = (int)playerComponents.skull;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -163,7 +163,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 
             int playerCompNumber = (int)playerComponents.StoneAge;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -180,7 +180,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
             this.gameObject.GetComponent<AudioSource>().PlayOneShot(collectsound);
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 
             int playerCompNumber = (int)playerComponents.axe;
             gameObject.GetComponent<AttackAnimationEventReciever>().enableComponent(playerCompNumber);
@@ -205,7 +205,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             PlayerAnim.SetFloat("IdelEmptyHandorNot", 1);
 
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
         }
         if (other.tag == Constants.TANK3D_Fire_Extingusher && gameObject.CompareTag(Constants.TANK3D_TAG_PLAYER))
         {
@@ -230,7 +230,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             // through enable_fire_exting_E.
             disable_fire_exting_E();
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
         }
         if (other.tag == Constants.TANK3D_Water_Hose && gameObject.CompareTag(Constants.TANK3D_TAG_PLAYER))
         {
@@ -242,7 +242,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
 
             disable_fire_hose_E();
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
         }
         if (other.tag == Constants.TANK3D_CandyStick && gameObject.CompareTag(Constants.TANK3D_TAG_PLAYER))
         {
@@ -277,7 +277,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             PlayerAnim.SetFloat("IdelEmptyHandorNot", 0);
             disable_fire_hose_E();
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
         }
         if (other.tag == Constants.TANK3D_magicMove && gameObject.CompareTag(Constants.TANK3D_TAG_PLAYER))
         {
@@ -290,7 +290,7 @@ public class AttackAnimationEventReciever : MonoBehaviour
             PlayerAnim.SetFloat("IdelEmptyHandorNot", 0);
 
             GameObject HolyEffect = this.gameObject.GetComponent<StickManEscape>().HolyEffect;
-            var add = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
+            var spawnedEffect = Instantiate(HolyEffect, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
         }
         // Keeps only the first family member touched, and does not check this object's tag.
         // BentDownDone needs Girl_ set, so a family trigger must come before that event.
@@ -313,8 +313,8 @@ public class AttackAnimationEventReciever : MonoBehaviour
     /// </summary>
     private void BentDownDone()
     {
-            Animator tmpAnim = Girl_.GetComponentInChildren<Animator>();
-            tmpAnim.SetBool("InHand", true);
+            Animator girlAnimator = Girl_.GetComponentInChildren<Animator>();
+            girlAnimator.SetBool("InHand", true);
     }
     private void MakeGripForFamily()
     {
@@ -335,13 +335,13 @@ public class AttackAnimationEventReciever : MonoBehaviour
    /// objects under an inactive parent are not started.
    /// </summary>
    public void enable_fire_exting_E(){
-        GameObject Fire_exting = playerHandComponents[0];
-        Transform[] g1 = Fire_exting.GetComponentsInChildren<Transform>();
-        foreach (Transform g11 in g1)
+        GameObject Fire_exting = playerHandComponents[(int)playerComponents.fire_extinguisher];
+        Transform[] children = Fire_exting.GetComponentsInChildren<Transform>();
+        foreach (Transform child in children)
         {
-            if (g11.gameObject.CompareTag("waterSpray")){
-                g11.gameObject.GetComponent<ParticleSystem>().Play();
-                g11.gameObject.GetComponent<Collider>().enabled = true;
+            if (child.gameObject.CompareTag("waterSpray")){
+                child.gameObject.GetComponent<ParticleSystem>().Play();
+                child.gameObject.GetComponent<Collider>().enabled = true;
             }
         }
 
@@ -357,12 +357,12 @@ public class AttackAnimationEventReciever : MonoBehaviour
        if(this.gameObject.name == "player_character")
        {
             fire_clear_sound.Stop();
-            GameObject Fire_exting = playerHandComponents[0];
-            Transform[] g1 = Fire_exting.GetComponentsInChildren<Transform>();
-            foreach (Transform g11 in g1)
+            GameObject Fire_exting = playerHandComponents[(int)playerComponents.fire_extinguisher];
+            Transform[] children = Fire_exting.GetComponentsInChildren<Transform>();
+            foreach (Transform child in children)
             {
-                if (g11.gameObject.CompareTag("waterSpray")){
-                    g11.gameObject.GetComponent<ParticleSystem>().Stop();
+                if (child.gameObject.CompareTag("waterSpray")){
+                    child.gameObject.GetComponent<ParticleSystem>().Stop();
                 }
             }
             Fire_exting.transform.localPosition = new Vector3(-0.206f, 0.001f, -0.248f);
@@ -378,13 +378,13 @@ public class AttackAnimationEventReciever : MonoBehaviour
    }
 
     void enable_fire_hose_E(){
-        GameObject Fire_hose = playerHandComponents[1];
-        Transform[] g1 = Fire_hose.GetComponentsInChildren<Transform>();
-        foreach (Transform g11 in g1)
+        GameObject Fire_hose = playerHandComponents[(int)playerComponents.hose];
+        Transform[] children = Fire_hose.GetComponentsInChildren<Transform>();
+        foreach (Transform child in children)
         {
-            if (g11.gameObject.CompareTag("waterSpray")){
-                g11.gameObject.GetComponent<ParticleSystem>().Play();
-                g11.gameObject.GetComponent<Collider>().enabled = true;
+            if (child.gameObject.CompareTag("waterSpray")){
+                child.gameObject.GetComponent<ParticleSystem>().Play();
+                child.gameObject.GetComponent<Collider>().enabled = true;
             }
         }
 
@@ -396,13 +396,13 @@ public class AttackAnimationEventReciever : MonoBehaviour
    /// switches off its colliders.
    /// </summary>
    public void disable_fire_hose_E(){
-        GameObject Fire_hose = playerHandComponents[1];
-        Transform[] g1 = Fire_hose.GetComponentsInChildren<Transform>();
-        foreach (Transform g11 in g1)
+        GameObject Fire_hose = playerHandComponents[(int)playerComponents.hose];
+        Transform[] children = Fire_hose.GetComponentsInChildren<Transform>();
+        foreach (Transform child in children)
         {
-            if (g11.gameObject.CompareTag("waterSpray")){
-                g11.gameObject.GetComponent<ParticleSystem>().Stop();
-                g11.gameObject.GetComponent<Collider>().enabled = false;
+            if (child.gameObject.CompareTag("waterSpray")){
+                child.gameObject.GetComponent<ParticleSystem>().Stop();
+                child.gameObject.GetComponent<Collider>().enabled = false;
             }
         }
 

@@ -10,20 +10,20 @@ public class EnemyWithGun : MonoBehaviour
     {
         // Start and OnEnable both enable colliders so the trigger works on first load and on
         // reactivation.
-        if(Constants.Selected_Level == 3 && PreferenceManager.getSuperMovetutorial() != 1)
+        if(Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial() != 1)
         {
-            Collider[] list = gameObject.GetComponents<Collider>();
-            foreach(Collider c in list)
+            Collider[] colliders = gameObject.GetComponents<Collider>();
+            foreach(Collider c in colliders)
 		        c.enabled = true;
         }
 	}
 
 	void OnEnable ()
     {
-        if(Constants.Selected_Level == 3 && PreferenceManager.getSuperMovetutorial() != 1)
+        if(Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial() != 1)
         {
-            Collider[] list = gameObject.GetComponents<Collider>();
-            foreach(Collider c in list)
+            Collider[] colliders = gameObject.GetComponents<Collider>();
+            foreach(Collider c in colliders)
 		        c.enabled = true;
         }
 	}
@@ -31,14 +31,14 @@ public class EnemyWithGun : MonoBehaviour
 	
     void OnTriggerEnter(Collider other)
     {
-        if(other.CompareTag(Constants.TANK3D_TAG_PLAYER) && Constants.Selected_Level == 3 && PreferenceManager.getSuperMovetutorial() != 1 && !(local_Lock))
+        if(other.CompareTag(Constants.TANK3D_TAG_PLAYER) && Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial() != 1 && !(local_Lock))
         {
             // local_Lock limits the tutorial increment to one per instance.
             local_Lock = true;
 	        Constants.tutorialIncremental++;
 	        // Requires a parent with an AIController.
-	        GameObject obj = gameObject.transform.parent.gameObject;
-	        obj.GetComponent<AIController>().isAttacking = true;
+	        GameObject enemy = gameObject.transform.parent.gameObject;
+	        enemy.GetComponent<AIController>().isAttacking = true;
         }
     }
 }

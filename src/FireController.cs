@@ -13,7 +13,7 @@ public class FireController : MonoBehaviour {
 	
 	public float ammoCount;
 	
-	private ConstantForce bulletPrefab;
+	private ConstantForce spawnedBullet;
 	private BulletController bullet;
 	
 	
@@ -58,20 +58,20 @@ public class FireController : MonoBehaviour {
 			    // Always overrides the inspector speed with 20.
 			    bulletSpeed = 20;
 			
-				bulletPrefab = (ConstantForce)Instantiate(rocketConstant, transform.position, transform.rotation );
-				bulletPrefab.relativeForce = new Vector3(0,0,bulletSpeed);
+				spawnedBullet = (ConstantForce)Instantiate(rocketConstant, transform.position, transform.rotation );
+				spawnedBullet.relativeForce = new Vector3(0,0,bulletSpeed);
 				
 				// Degrees to radians with 3.14 instead of pi; at yaw 90 this gives sin(1.5700)≈1,
 				// heading along +x.
-				float xPosition = Mathf.Sin((transform.rotation.eulerAngles.y * 3.14f)/180);
-				float zPosition = Mathf.Cos((transform.rotation.eulerAngles.y * 3.14f)/180);
+				float xDirection = Mathf.Sin((transform.rotation.eulerAngles.y * 3.14f)/180);
+				float zDirection = Mathf.Cos((transform.rotation.eulerAngles.y * 3.14f)/180);
 			 	
-				bulletPrefab.rigidbody.velocity = new Vector3(xPosition * bulletSpeed,0.0f,zPosition * bulletSpeed);
+				spawnedBullet.rigidbody.velocity = new Vector3(xDirection * bulletSpeed,0.0f,zDirection * bulletSpeed);
 			 
 			
 				
 				
-			 bullet = bulletPrefab.gameObject.GetComponent( typeof( BulletController ) ) as BulletController;
+			 bullet = spawnedBullet.gameObject.GetComponent( typeof( BulletController ) ) as BulletController;
 			 // The instantiated prefab must carry a BulletController, or this throws.
 			 bullet.damage = damage;
 				

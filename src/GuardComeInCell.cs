@@ -68,9 +68,9 @@ public class GuardComeInCell : MonoBehaviour {
 	/// </summary>
 	void stopEnemy ()
 	{
-		Vector3 pos = transform.localEulerAngles;
-		pos.y = -140f;
-		transform.localEulerAngles = pos;
+		Vector3 angles = transform.localEulerAngles;
+		angles.y = -140f;
+		transform.localEulerAngles = angles;
 		anim.SetFloat ("Translate", 0f);
 
 	}

@@ -151,16 +151,16 @@ public class HealthController : MonoBehaviour
 				health = 0;
 				if( redHealthBar )
 				redHealthBar.SetActive(false);
-				Collider [] ts = this.gameObject.GetComponents<Collider>();
-				foreach( Collider t in ts)
+				Collider [] colliders = this.gameObject.GetComponents<Collider>();
+				foreach( Collider col in colliders)
 				{
-					t.enabled = false;
+					col.enabled = false;
 				}
 
-			BoxCollider [] ts2 = this.gameObject.GetComponentsInChildren<BoxCollider>();
-			foreach( BoxCollider t in ts2)
+			BoxCollider [] childBoxColliders = this.gameObject.GetComponentsInChildren<BoxCollider>();
+			foreach( BoxCollider boxCollider in childBoxColliders)
 			{
-				t.enabled = false;
+				boxCollider.enabled = false;
 			}
 
 			}
@@ -278,7 +278,7 @@ public class HealthController : MonoBehaviour
 					if (hit_count == 1) {
 						StartCoroutine ("displayCriticalShot", 0f);
 					}
-					if (Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial () != 1) {
+					if (Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial () != 1) {
 						Constants.tutorialIncremental++;
 					}
 					if (Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial () != 1) {
@@ -326,20 +326,20 @@ public class HealthController : MonoBehaviour
 		GameObject.FindGameObjectWithTag("CriticalShot").GetComponent<AudioSource>().Play ();
 		Constants.critical_shot_count++;
 		HUD.GetComponent<HudScript> ().CriticalShot.SetActive (true);
-		GameObject obj = null;
+		GameObject cashText = null;
 		if (cashCollect!=null) {
-			obj = (GameObject)Instantiate(cashCollect);
+			cashText = (GameObject)Instantiate(cashCollect);
 			// The coin text starts at a fixed world position and is tweened up to y 6000 over one
 			// second.
-			obj.transform.position = new Vector3 (214, 5812, 0);
-			obj.GetComponent<TextMesh>().text = "Silver 10";
-			obj.SetActive(true);
-			LeanTween.moveLocalY(obj,6000, 1);
+			cashText.transform.position = new Vector3 (214, 5812, 0);
+			cashText.GetComponent<TextMesh>().text = "Silver 10";
+			cashText.SetActive(true);
+			LeanTween.moveLocalY(cashText,6000, 1);
 		}
 
 		HUD.GetComponent<HudScript> ().onCashPicked (10);
 		yield return new WaitForSeconds (2f);
-        HideCashText(obj);
+        HideCashText(cashText);
 		HUD.GetComponent<HudScript> ().CriticalShot.SetActive (false);
 	}
 
@@ -383,7 +383,7 @@ public class HealthController : MonoBehaviour
 				}
 				enemyGun.GetComponent<BoxCollider>().enabled=true;
 				enemyGun.transform.parent = null;
-				if(Constants.Selected_Level == 3 && PreferenceManager.getSuperMovetutorial() != 1){
+				if(Constants.Selected_Level == Constants.superMoveTutorial && PreferenceManager.getSuperMovetutorial() != 1){
 					gunPos = GameObject.FindGameObjectWithTag ("gunPos");
 					enemyGun.transform.position = gunPos.transform.position;
 				}

@@ -51,8 +51,8 @@ public class StickmanPoliceManArrest : MonoBehaviour
                 onceplayed = true;
                 Constants.enemySound = true;
                 // A random 0.3 to 1.2 s delay spreads out the sound between guards.
-                float ran = Random.Range(0.3f, 1.2f);
-                Invoke("PlayHoldSOund",ran);
+                float holdSoundDelay = Random.Range(0.3f, 1.2f);
+                Invoke("PlayHoldSOund",holdSoundDelay);
                 Invoke("soundDelay", 2.0f);
             }
                 gameObject.GetComponent<EnemyPetrol>().enabled = false;

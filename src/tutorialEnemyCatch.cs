@@ -10,7 +10,7 @@ public class tutorialEnemyCatch : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (Constants.Selected_Level == 2)
+        if (Constants.Selected_Level == Constants.fightTutorialLevel)
         {
             if (PreferenceManager.getFighttutorial() != 1)
             {
@@ -29,7 +29,7 @@ public class tutorialEnemyCatch : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        if (Constants.Selected_Level == 2)
+        if (Constants.Selected_Level == Constants.fightTutorialLevel)
         {
             if (PreferenceManager.getFighttutorial() != 1)
             {
@@ -46,13 +46,13 @@ public class tutorialEnemyCatch : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag(Constants.TANK3D_TAG_PLAYER) && Constants.Selected_Level == 2 && PreferenceManager.getFighttutorial()!=1 && !local_Lock)
+        if (other.CompareTag(Constants.TANK3D_TAG_PLAYER) && Constants.Selected_Level == Constants.fightTutorialLevel && PreferenceManager.getFighttutorial()!=1 && !local_Lock)
         {
             // local_Lock makes each instance react and add to the tutorial count only once.
             local_Lock = true;
             Constants.tutorialIncremental++;
-            GameObject obj = gameObject.transform.parent.gameObject;
-            obj.GetComponent<AIController>().isAttacking = true;
+            GameObject enemy = gameObject.transform.parent.gameObject;
+            enemy.GetComponent<AIController>().isAttacking = true;
         }
     }
 }
