@@ -27,8 +27,8 @@ public class CameraSwitch : MonoBehaviour {
 	
 	private GameObject[] cameras_switch;
 	
-	private float dis1;
-	private float dis2;
+	private float distanceToThirdPerson;
+	private float distanceToFirstPerson;
 	
 	public GameObject lockScreen;
 	/// <summary>
@@ -57,8 +57,8 @@ public class CameraSwitch : MonoBehaviour {
 	/// </summary>
 	public void SwitchCamera ()
 	{
-		dis1 = Vector3.Distance (cam.position, thirdPersonCam.position);
-		dis2 = Vector3.Distance (cam.position, firstPersonCam.position);
+		distanceToThirdPerson = Vector3.Distance (cam.position, thirdPersonCam.position);
+		distanceToFirstPerson = Vector3.Distance (cam.position, firstPersonCam.position);
 		
 		SwitchTo1stPersonView ();
 	}

@@ -201,14 +201,13 @@ public class HiddenObjectManager : MonoBehaviour {
 	/// </summary>
 	public void RemoveFromUI (GameObject useObject)
 	{
-		GameObject temp = useObject;
-		string tempInt = useObject.name.ToString ();
+		string spriteName = useObject.name.ToString ();
 		Destroy (useObject);	
 		playerHiddenObject.Remove (useObject);
 		Vector3 pos = targetPos.transform.position;
 		pos.y = pos.y + 90f;
 		targetPos.transform.position = pos;	
-		MoveUpUp (System.Convert.ToInt32 (tempInt), temp);
+		MoveUpUp (System.Convert.ToInt32 (spriteName), useObject);
 	}
 	
 	/// <summary>
@@ -216,7 +215,7 @@ public class HiddenObjectManager : MonoBehaviour {
 	/// its slot, counted 90 units a held item up from targetPos, so removals in quick succession
 	/// add up. moveLock stays set until 3.4 seconds, just after the slide ends.
 	/// </summary>
-	public void MoveUpUp (int useObject , GameObject destroyObject)
+	public void MoveUpUp (int removedNumber , GameObject destroyObject)
 	{
 				Constants.moveLock = true;
 				tk2dUIItem[] items = parent.GetComponentsInChildren<tk2dUIItem>();
@@ -224,11 +223,11 @@ public class HiddenObjectManager : MonoBehaviour {
 						// The inner sprite and attack sprite names are not numbers, so they are
 						// skipped before parsing.
 						if (items [i].gameObject.name != "hiddenObjectSprite" && items [i].gameObject.name != "AttackSprite") { 
-								int tempInt = System.Convert.ToInt32 (items [i].gameObject.name);
-								if (tempInt > useObject) {		
+								int itemNumber = System.Convert.ToInt32 (items [i].gameObject.name);
+								if (itemNumber > removedNumber) {		
 										
 										Vector3 thisPos = items [i].gameObject.transform.position;
-										thisPos.y = targetPos.transform.position.y + 90f * playerHiddenObject.FindAll (o => System.Convert.ToInt32 (o.name) >= tempInt).Count;
+										thisPos.y = targetPos.transform.position.y + 90f * playerHiddenObject.FindAll (o => System.Convert.ToInt32 (o.name) >= itemNumber).Count;
 										iTween.MoveTo (items [i].gameObject, iTween.Hash ("position", thisPos, "time", 3f));
 								}
 						}

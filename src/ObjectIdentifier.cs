@@ -222,10 +222,10 @@ public class ObjectIdentifier : MonoBehaviour {
     {
         yield return new WaitForSeconds(1.0f);
         door.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-        HingeJoint HJ = door.GetComponent<HingeJoint>();
-        if (HJ)
+        HingeJoint hinge = door.GetComponent<HingeJoint>();
+        if (hinge)
         {
-            HJ.useSpring = false;
+            hinge.useSpring = false;
         }
         // startRotate must be set before the coroutine starts, since rotateDBBox_Cabinet_Door
         // exits at once when it is false.

@@ -10,7 +10,7 @@ public class TapOnHiddenObjects : MonoBehaviour {
     public GameObject camera;
     public GameObject followObject;
     Vector3 destScale;
-    GameObject obj;
+    GameObject tappedObject;
     float Scaletime;
     /// <summary>
     /// count is how many taps on nothing are needed before a random hint; it starts at 8, then
@@ -66,15 +66,15 @@ public class TapOnHiddenObjects : MonoBehaviour {
         // Taps that hit no collider change nothing, not even the hint counter.
         if(Physics.Raycast(ray,out hit))
         {
-            obj = hit.collider.gameObject;
+            tappedObject = hit.collider.gameObject;
             //Object Pick hidden state
-            if (obj.CompareTag("ObjectPickUp") && CameraSwitch.is1stPersonView && Constants.isCodeScreen==false)
+            if (tappedObject.CompareTag("ObjectPickUp") && CameraSwitch.is1stPersonView && Constants.isCodeScreen==false)
             {
                 // During the tutorial only the item whose step number matches the current step can
                 // be taken; other taps do nothing.
                 if (Constants.Selected_Level == Constants.hiddenObjectsTutorial && PreferenceManager.getHiddenObjectsTutorial() == 0)
                 {
-                    if (HiddenObjectTutorial.tutorialSteps == obj.GetComponent<TutorialSteps>().tutorialStepNo)
+                    if (HiddenObjectTutorial.tutorialSteps == tappedObject.GetComponent<TutorialSteps>().tutorialStepNo)
                     {
                         // levelsHiddenObjects is indexed by level number, so it must have an entry
                         // for every level played. Each pickup counts one more object found.
@@ -82,9 +82,9 @@ public class TapOnHiddenObjects : MonoBehaviour {
                         SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                         tapSound.Play();
                        
-                        GameObject.FindGameObjectWithTag("metaData").GetComponent<MoveObjects>().Move(obj.gameObject, true);
+                        GameObject.FindGameObjectWithTag("metaData").GetComponent<MoveObjects>().Move(tappedObject.gameObject, true);
                         HiddenObjectTutorial.tutorialSteps++;
-                        ObjectIdentifier obj_identification = obj.gameObject.GetComponent<ObjectIdentifier>();
+                        ObjectIdentifier obj_identification = tappedObject.gameObject.GetComponent<ObjectIdentifier>();
                         GameObject.FindGameObjectWithTag("InfoList").GetComponent<InfoMessageList>().RemoveItem(obj_identification.type);
                         // Any useful tap resets the empty-tap counter, so hints come only after a
                         // run of empty taps.
@@ -98,15 +98,15 @@ public class TapOnHiddenObjects : MonoBehaviour {
                     SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                     tapSound.Play();
                   
-                    GameObject.FindGameObjectWithTag("metaData").GetComponent<MoveObjects>().Move(obj.gameObject, true);
-                    ObjectIdentifier obj_identification = obj.gameObject.GetComponent<ObjectIdentifier>();
+                    GameObject.FindGameObjectWithTag("metaData").GetComponent<MoveObjects>().Move(tappedObject.gameObject, true);
+                    ObjectIdentifier obj_identification = tappedObject.gameObject.GetComponent<ObjectIdentifier>();
                     GameObject.FindGameObjectWithTag("InfoList").GetComponent<InfoMessageList>().RemoveItem(obj_identification.type);
 
                     currentCount = 0;
                 }
                 }
             //Camera Change
-            else if (obj.CompareTag("switchCam"))
+            else if (tappedObject.CompareTag("switchCam"))
             {
                 if (Constants.Selected_Level == Constants.hiddenObjectsTutorial && PreferenceManager.getHiddenObjectsTutorial() == 0)
                 {
@@ -115,9 +115,9 @@ public class TapOnHiddenObjects : MonoBehaviour {
                     if (HiddenObjectTutorial.tutorialSteps == 0)
                     {
                         CameraSwitch globalSwitch = FindObjectOfType<CameraSwitch>();
-                        obj.gameObject.GetComponent<BoxCollider>().enabled = false;
-                        globalSwitch.firstPersonCam = obj.GetComponent<CameraShifting>().cameraPosition.transform;
-                        globalSwitch.lookAtPos = obj.GetComponent<CameraShifting>().LoockAtPos.transform;
+                        tappedObject.gameObject.GetComponent<BoxCollider>().enabled = false;
+                        globalSwitch.firstPersonCam = tappedObject.GetComponent<CameraShifting>().cameraPosition.transform;
+                        globalSwitch.lookAtPos = tappedObject.GetComponent<CameraShifting>().LoockAtPos.transform;
                         globalSwitch.SwitchCamera();
                         HiddenObjectTutorial.tutorialSteps++;
                     }
@@ -125,25 +125,25 @@ public class TapOnHiddenObjects : MonoBehaviour {
                 else
                 {
                     CameraSwitch globalSwitch = FindObjectOfType<CameraSwitch>();
-                    globalSwitch.firstPersonCam = obj.GetComponent<CameraShifting>().cameraPosition.transform;
-                    globalSwitch.lookAtPos = obj.GetComponent<CameraShifting>().LoockAtPos.transform;
+                    globalSwitch.firstPersonCam = tappedObject.GetComponent<CameraShifting>().cameraPosition.transform;
+                    globalSwitch.lookAtPos = tappedObject.GetComponent<CameraShifting>().LoockAtPos.transform;
                     globalSwitch.SwitchCamera();
                 }
                 }
             //Object Action
        
-            else if ( (obj.CompareTag("ObjectAction") && CameraSwitch.is1stPersonView)  || obj.CompareTag("Family") || (obj.CompareTag("cellMate") && CameraSwitch.is1stPersonView) || (obj.CompareTag("tapeRecorderGiven") && CameraSwitch.is1stPersonView)  )
+            else if ( (tappedObject.CompareTag("ObjectAction") && CameraSwitch.is1stPersonView)  || tappedObject.CompareTag("Family") || (tappedObject.CompareTag("cellMate") && CameraSwitch.is1stPersonView) || (tappedObject.CompareTag("tapeRecorderGiven") && CameraSwitch.is1stPersonView)  )
             {
                 // No action runs while the code screen is open.
                 if (Constants.isCodeScreen == false)
                 {
                     if (Constants.Selected_Level == Constants.hiddenObjectsTutorial && PreferenceManager.getHiddenObjectsTutorial() == 0)
                     {
-                        if (HiddenObjectTutorial.tutorialSteps == obj.GetComponent<TutorialSteps>().tutorialStepNo)
+                        if (HiddenObjectTutorial.tutorialSteps == tappedObject.GetComponent<TutorialSteps>().tutorialStepNo)
                         {
                             SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                             tapSound.Play();
-                            obj.gameObject.GetComponent<ActionScript>().performAction();
+                            tappedObject.gameObject.GetComponent<ActionScript>().performAction();
                             HiddenObjectTutorial.tutorialSteps++;
                             currentCount = 0;
                         }
@@ -152,31 +152,31 @@ public class TapOnHiddenObjects : MonoBehaviour {
                     {
                         SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
                         tapSound.Play();
-                        obj.gameObject.GetComponent<ActionScript>().performAction();
+                        tappedObject.gameObject.GetComponent<ActionScript>().performAction();
                         currentCount = 0;
                     }
                 }
                 }
             //Zoom
-                else if (obj.CompareTag("ObjectZoom") && CameraSwitch.is1stPersonView && Constants.isCodeScreen == false)
+                else if (tappedObject.CompareTag("ObjectZoom") && CameraSwitch.is1stPersonView && Constants.isCodeScreen == false)
                 {
                     // The tutorial zoom is step 7 and the zoom out step 8; the tap sound plays
                     // even when the step does not match.
                     if (Constants.Selected_Level == Constants.hiddenObjectsTutorial && PreferenceManager.getHiddenObjectsTutorial() == 0)
                     {
                         tapSound.Play();
-                        if ((!obj.GetComponent<ObjectIdentifier>().firstClick && HiddenObjectTutorial.tutorialSteps == 7))
+                        if ((!tappedObject.GetComponent<ObjectIdentifier>().firstClick && HiddenObjectTutorial.tutorialSteps == 7))
                         {
                             SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
-                            obj.GetComponent<ObjectIdentifier>().firstClick = true;
-                            obj.GetComponent<ZoomObjects>().Zoom(obj.gameObject);
+                            tappedObject.GetComponent<ObjectIdentifier>().firstClick = true;
+                            tappedObject.GetComponent<ZoomObjects>().Zoom(tappedObject.gameObject);
                             HiddenObjectTutorial.tutorialSteps++;
                         }
-                        else if (obj.GetComponent<ObjectIdentifier>().firstClick && HiddenObjectTutorial.tutorialSteps == 8)
+                        else if (tappedObject.GetComponent<ObjectIdentifier>().firstClick && HiddenObjectTutorial.tutorialSteps == 8)
                         {
                             SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
-                            obj.GetComponent<ObjectIdentifier>().firstClick = false;
-                            obj.GetComponent<ZoomObjects>().Reset(obj.gameObject);
+                            tappedObject.GetComponent<ObjectIdentifier>().firstClick = false;
+                            tappedObject.GetComponent<ZoomObjects>().Reset(tappedObject.gameObject);
                             HiddenObjectTutorial.tutorialSteps++;
                         }
                         currentCount = 0;
@@ -186,49 +186,49 @@ public class TapOnHiddenObjects : MonoBehaviour {
                     {
                         tapSound.Play();
                         // firstClick toggles between zooming in and resetting the zoom.
-                        if (!obj.GetComponent<ObjectIdentifier>().firstClick)
+                        if (!tappedObject.GetComponent<ObjectIdentifier>().firstClick)
                         {
                             SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
-                            obj.GetComponent<ObjectIdentifier>().firstClick = true;
-                            obj.GetComponent<ZoomObjects>().Zoom(obj.gameObject);
+                            tappedObject.GetComponent<ObjectIdentifier>().firstClick = true;
+                            tappedObject.GetComponent<ZoomObjects>().Zoom(tappedObject.gameObject);
 
                         }
                         else
                         {
                             SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Selected_Level + ":" + hiddenObjectCounter + ":" + levelsHiddenObjects[Constants.Selected_Level]);
-                            obj.GetComponent<ObjectIdentifier>().firstClick = false;
-                            obj.GetComponent<ZoomObjects>().Reset(obj.gameObject);
+                            tappedObject.GetComponent<ObjectIdentifier>().firstClick = false;
+                            tappedObject.GetComponent<ZoomObjects>().Reset(tappedObject.gameObject);
                         }
                         currentCount = 0;
                     }
                     }
                 //Code Place
-                else if (obj.CompareTag("paperCode") && Constants.isCodeScreen == false)
+                else if (tappedObject.CompareTag("paperCode") && Constants.isCodeScreen == false)
                 {
                     tapSound.Play();
                     // Alternates between showing the code paper and returning it; this works in
                     // any view.
-                    if (obj.GetComponent<PaperCode>().firstClick == false)
+                    if (tappedObject.GetComponent<PaperCode>().firstClick == false)
                     {
-                        obj.GetComponent<PaperCode>().firstClick = true;
+                        tappedObject.GetComponent<PaperCode>().firstClick = true;
                         //FoundCode
-                        obj.GetComponent<PaperCode>().ShowCode();
+                        tappedObject.GetComponent<PaperCode>().ShowCode();
                        
 
                     }
                     else
                     {
-                        obj.GetComponent<PaperCode>().firstClick = false;
-                        obj.GetComponent<PaperCode>().DisableCode();
+                        tappedObject.GetComponent<PaperCode>().firstClick = false;
+                        tappedObject.GetComponent<PaperCode>().DisableCode();
 
                     }
                 
                 currentCount = 0;
             }
-                else if (obj.CompareTag("codeGiven") && Constants.isCodeScreen == false)
+                else if (tappedObject.CompareTag("codeGiven") && Constants.isCodeScreen == false)
                 {
 
-                    obj.GetComponent<GiveCode>().Reset();
+                    tappedObject.GetComponent<GiveCode>().Reset();
                 currentCount = 0;
             }
 

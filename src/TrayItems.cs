@@ -187,12 +187,12 @@ public class TrayItems : MonoBehaviour
 			
 			// Assigned before parsing, so OBJECT changes even when the sprite name is no enum
 			// member.
-			OBJECT = (GameObject)Item.transform.parent.gameObject;
+			OBJECT = Item.transform.parent.gameObject;
 			
-			string tempStr = Item.GetComponent<tk2dSprite>().CurrentSprite.name;
+			string spriteName = Item.GetComponent<tk2dSprite>().CurrentSprite.name;
 			
 			try{
-				selectedItem =(objectType) Enum.Parse( typeof( objectType ), tempStr );
+				selectedItem =(objectType) Enum.Parse( typeof( objectType ), spriteName );
 				
 				if(selectedItem == TrayItems.objectType.Mug)
 				{
@@ -245,12 +245,12 @@ public class TrayItems : MonoBehaviour
 			lastClink = Item;
 			
 			
-			OBJECT = (GameObject)Item.transform.parent.gameObject;
+			OBJECT = Item.transform.parent.gameObject;
 			
-			string tempStr = Item.GetComponent<tk2dSprite>().CurrentSprite.name;
+			string spriteName = Item.GetComponent<tk2dSprite>().CurrentSprite.name;
 			
 			try{
-				selectedItem =(objectType) Enum.Parse( typeof( objectType ), tempStr );
+				selectedItem =(objectType) Enum.Parse( typeof( objectType ), spriteName );
 				
 				
 				

@@ -13,8 +13,8 @@ public class UIManager : MonoBehaviour
 	public GameObject				enterCodeScreen;			//the PopUp screen for setting the numbers
 	public TextMesh[]				enterCode;					//this is the 4 digits display on the enter code screen
 	private int						enterNum;					//number of digits entered
-	private string					codeTemp;					//the composed code
-	private int 					originalCode;				//the composed code -> number
+	private string					enteredCode;				//the composed code
+	private int 					enteredCodeNumber;			//the composed code -> number
 	public tk2dSprite				lockStatus;					//the status of the lock on the door
 	public GameObject				digits;						//the digits to display the result of the code m
 	private EnterCodePLace			lockedDoor;					//reference of the current locked door
@@ -83,8 +83,8 @@ public class UIManager : MonoBehaviour
 				
 				Constants.isCodeScreen = false;
 					
-					// Resetting codeTemp is needed, since digits are appended to it.
-					codeTemp = null;
+					// Resetting enteredCode is needed, since digits are appended to it.
+					enteredCode = null;
 					if(EnterCodePLace.codeMachine != null)
 						EnterCodePLace.codeMachine.enabled = true;
 					
@@ -113,7 +113,7 @@ public class UIManager : MonoBehaviour
 			enterCodeScreen.SetActive(true);
 			
 			enterNum = 0;
-			codeTemp = null;
+			enteredCode = null;
 			
 	}
 	
@@ -144,11 +144,11 @@ public class UIManager : MonoBehaviour
                         enterCode[enterNum].text = Item.name;
                         enterNum++;
 					
-                        codeTemp = codeTemp + Item.name;
+                        enteredCode = enteredCode + Item.name;
 					
                         // Leading zeros vanish: digits 0,4,2,7 give 427, compared numerically with
                         // Constants.doorCode.
-                        originalCode = Convert.ToInt32(codeTemp);
+                        enteredCodeNumber = Convert.ToInt32(enteredCode);
 					
                         CheckCode();
                     }
@@ -162,9 +162,9 @@ public class UIManager : MonoBehaviour
                     enterCode[enterNum].text = Item.name;
                     enterNum++;
 
-                    codeTemp = codeTemp + Item.name;
+                    enteredCode = enteredCode + Item.name;
 
-                    originalCode = Convert.ToInt32(codeTemp);
+                    enteredCodeNumber = Convert.ToInt32(enteredCode);
 
                     CheckCode();
 				
@@ -182,7 +182,7 @@ public class UIManager : MonoBehaviour
 		{
 			//check against the doorCode
 			
-			if(originalCode == Constants.doorCode){
+			if(enteredCodeNumber == Constants.doorCode){
 				
 				
 				codeResult.clip = rightCode;
@@ -273,7 +273,7 @@ public class UIManager : MonoBehaviour
 		
 		
 		enterNum = 0;
-		codeTemp = null;
+		enteredCode = null;
 		
 		//
 		//total tries
@@ -292,10 +292,10 @@ public class UIManager : MonoBehaviour
 			  FindObjectOfType<CameraSwitch>().SwitchTo3rdPersonView();
 			// Alert and call enemies
 			// Play SFX and alert all enemies
-                    int tempBeep = UnityEngine.Random.Range(1, 3);
+                    int alarmNumber = UnityEngine.Random.Range(1, 3);
                     // Random.Range with ints excludes the max, so this always loads Alarm1 or
                     // Alarm2.
-                    alert.clip = Resources.Load<AudioClip>("JailBreakSFX/Alarm" + tempBeep.ToString());
+                    alert.clip = Resources.Load<AudioClip>("JailBreakSFX/Alarm" + alarmNumber.ToString());
                     alert.Play();
 			  AlertEnemy();
 		}

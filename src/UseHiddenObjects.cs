@@ -20,12 +20,12 @@ public class UseHiddenObjects : MonoBehaviour {
    /// sourcePosition and tweens it to the target over speed seconds.
    /// </summary>
    public void UseObjects(TrayItems.objectType objectType,GameObject targetPosition,float speed,Quaternion objectRotation){
-		GameObject tempParticle =(GameObject)Instantiate(Resources.Load("JailBreakHiddenObjects/" + objectType.ToString()),sourcePosition.position,objectRotation);
+		GameObject spawnedObject =(GameObject)Instantiate(Resources.Load("JailBreakHiddenObjects/" + objectType.ToString()),sourcePosition.position,objectRotation);
 		
 		 // Copies the target's local scale so the spawned copy matches its size.
-		 tempParticle.transform.localScale = targetPosition.transform.localScale;
+		 spawnedObject.transform.localScale = targetPosition.transform.localScale;
 		 
-		 iTween.MoveTo(tempParticle.gameObject, iTween.Hash("position", targetPosition.transform.position, "time",speed));
+		 iTween.MoveTo(spawnedObject.gameObject, iTween.Hash("position", targetPosition.transform.position, "time",speed));
 		
 	}
 }

@@ -7,7 +7,7 @@ public class ZoomObjects : MonoBehaviour {
 	public GameObject screenMid;
 	public GameObject resetPoint;
 	
-	private GameObject resetPosition;
+	private GameObject zoomedObject;
 	
 	
 	public int seletedIndex;
@@ -28,7 +28,7 @@ public class ZoomObjects : MonoBehaviour {
 	public void Zoom(GameObject obj)
 	{
 		
-		resetPosition = obj;
+		zoomedObject = obj;
 		
 		LeanTween.move(obj,screenMid.transform.position,0.5f);
 	}

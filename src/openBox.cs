@@ -71,12 +71,12 @@ public class openBox : MonoBehaviour
                 isRotated = true;
                 // Trigger colliders on this object are disabled so the player cannot re-enter;
                 // solid colliders stay on.
-                Collider[] temp = gameObject.GetComponents<Collider>();
-                foreach (Collider collider1 in temp)
+                Collider[] colliders = gameObject.GetComponents<Collider>();
+                foreach (Collider ownCollider in colliders)
                 {
-                    if (collider1.isTrigger)
+                    if (ownCollider.isTrigger)
                     {
-                        collider1.enabled = false;
+                        ownCollider.enabled = false;
                     }
                 }
 

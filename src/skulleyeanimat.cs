@@ -7,7 +7,7 @@ using System.Collections;
 public class skulleyeanimat : MonoBehaviour {
     public float waittime;
     public GameObject eye;
-    private bool flag;
+    private bool eyeShown;
 	// Use this for initialization
 	void Start () {
         StartCoroutine(eyeAnimation());
@@ -22,8 +22,8 @@ public class skulleyeanimat : MonoBehaviour {
 
     IEnumerator eyeAnimation() { 
      while( true ) {
-         eye.SetActive(!flag);
-         flag = !flag;
+         eye.SetActive(!eyeShown);
+         eyeShown = !eyeShown;
          // A waittime of zero toggles once per frame.
          yield return new WaitForSeconds( waittime ) ;
          }
