@@ -22,19 +22,19 @@ public class EnemyTests : GameTest
 	/// <summary>The player: collider, sound, animator, health; its controls (another job) stay off.</summary>
 	static GameObject Player(Vector3 pos)
 	{
-		GameObject p = Obj("Player", pos, null, Constants.TANK3D_TAG_PLAYER);
-		p.SetActive(false);
-		p.AddComponent<CapsuleCollider>().center = Vector3.up;
-		p.AddComponent<CharacterController>();
-		p.AddComponent<AudioSource>();
-		p.AddComponent<Animator>();
-		p.AddComponent<HealthController>();
-		p.AddComponent<AttackAnimationEventReciever>();
-		Controller3DExample c = p.AddComponent<Controller3DExample>();
-		c.weapons = new WeaponCollisionCheck[1];
-		c.enabled = false;
-		p.SetActive(true);
-		return p;
+		GameObject player = Obj("Player", pos, null, Constants.TANK3D_TAG_PLAYER);
+		player.SetActive(false);
+		player.AddComponent<CapsuleCollider>().center = Vector3.up;
+		player.AddComponent<CharacterController>();
+		player.AddComponent<AudioSource>();
+		player.AddComponent<Animator>();
+		player.AddComponent<HealthController>();
+		player.AddComponent<AttackAnimationEventReciever>();
+		Controller3DExample controls = player.AddComponent<Controller3DExample>();
+		controls.weapons = new WeaponCollisionCheck[1];
+		controls.enabled = false;
+		player.SetActive(true);
+		return player;
 	}
 
 	/// <summary>An enemy as a level holds it (patrol off until its AI turns it on); left inactive when more is to be added.</summary>
@@ -150,12 +150,12 @@ public class EnemyTests : GameTest
 		watcher.enemyType.AttackThreshHold = 1f;
 		GameObject player = Player(Z(3f));
 		HudScript hud = Hud(player);
-		HealthController hc = player.GetComponent<HealthController>();
+		HealthController playerHealth = player.GetComponent<HealthController>();
 		StartMission();
 		Engine.Run(3f);
-		Assert.Equal(90f, hc.health);
+		Assert.Equal(90f, playerHealth.health);
 		gunman.SendMessage("animFireEvent");
-		Assert.Equal(80f, hc.health);
+		Assert.Equal(80f, playerHealth.health);
 		Assert.Equal(0.2f, hud.healthBar.Value, 4);
 		Assert.False(hud.levelFailComplete.activeSelf);
 
@@ -254,21 +254,21 @@ public class EnemyTests : GameTest
 		GameObject player = Player(Z(8f));
 		GameObject statue = Obj("Statue", Z(8f));
 		statue.AddComponent<BoxCollider>();
-		RomanStatue rs = statue.AddComponent<RomanStatue>();
-		rs.cam = Obj("Cam", new Vector3(0f, 5f, 0f));
-		rs.cam.AddComponent<Follow>();
-		rs.camTarget = Obj("CamTarget", Z(10f));
-		rs.camReset = Obj("CamReset");
-		rs.Hud = Obj("Hud");
-		rs.msg = Obj("Msg");
-		rs.msg.AddComponent<TextMesh>();
+		RomanStatue romanStatue = statue.AddComponent<RomanStatue>();
+		romanStatue.cam = Obj("Cam", new Vector3(0f, 5f, 0f));
+		romanStatue.cam.AddComponent<Follow>();
+		romanStatue.camTarget = Obj("CamTarget", Z(10f));
+		romanStatue.camReset = Obj("CamReset");
+		romanStatue.Hud = Obj("Hud");
+		romanStatue.msg = Obj("Msg");
+		romanStatue.msg.AddComponent<TextMesh>();
 		StartMission();
 		Controller3DExample controls = player.GetComponent<Controller3DExample>();
 		statue.SendMessage("OnTriggerEnter", player.GetComponent<CapsuleCollider>());
 		Engine.Run(1f);
 		Assert.True(controls.JamJoystick && ai.isAlert && !ai.freezeMe);
 		Engine.Run(6f);
-		Assert.False(controls.JamJoystick || rs.msg.activeSelf);
+		Assert.False(controls.JamJoystick || romanStatue.msg.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -78,17 +78,17 @@ public class KeypadTests : GameTest
 		Tap(place);
 		Assert.True(Constants.isCodeScreen && s.keypad.enterCodeScreen.activeSelf);
 		s.Dial("3907");
-		UIManager k = s.keypad;
+		UIManager keypad = s.keypad;
 		Assert.Equal("3907", s.Shown);
-		Assert.Equal("right", k.codeResult.clip.name);
-		Assert.Equal("unlock", k.lockStatus.CurrentSprite.name);
+		Assert.Equal("right", keypad.codeResult.clip.name);
+		Assert.Equal("unlock", keypad.lockStatus.CurrentSprite.name);
 		Assert.False(Constants.isCodeScreen);
 		Assert.True(Constants.hiddenObjectCondition);
 		Engine.Run(1f);
-		Assert.False(k.enterCodeScreen.activeSelf);
-		Assert.False(k.doorOpen.isPlaying);
+		Assert.False(keypad.enterCodeScreen.activeSelf);
+		Assert.False(keypad.doorOpen.isPlaying);
 		Engine.Run(0.5f);
-		Assert.True(k.doorOpen.isPlaying);
+		Assert.True(keypad.doorOpen.isPlaying);
 		Engine.Run(1.1f);
 		Assert.Equal(RigidbodyConstraints.None, Door(place).constraints);
 
@@ -97,8 +97,8 @@ public class KeypadTests : GameTest
 		s.Enter();
 		Tap(place);
 		s.Dial("3907");
-		Assert.Equal("right", k.codeResult.clip.name);
-		Assert.Equal("3", k.totalTries.text);
+		Assert.Equal("right", keypad.codeResult.clip.name);
+		Assert.Equal("3", keypad.totalTries.text);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -138,9 +138,9 @@ public class KeypadTests : GameTest
 		PreferenceManager.setEnterCodeTutorial();
 		Constants.doorCodes[6] = 3907;
 		HiddenObjectScene s = Room(6);
-		UIManager k = s.keypad;
-		k.totalTries.text = "2";
-		k.healthController = Hud().player.GetComponent<HealthController>();
+		UIManager keypad = s.keypad;
+		keypad.totalTries.text = "2";
+		keypad.healthController = Hud().player.GetComponent<HealthController>();
 		AIController enemy = new GameObject("Enemy") { tag = Constants.TANK3D_TAG_ENEMY }.AddComponent<AIController>();
 		enemy.enabled = false;
 		EnterCodePLace place = Place(s, 6, 6);
@@ -149,22 +149,22 @@ public class KeypadTests : GameTest
 		Tap(place);
 
 		s.Dial("3908");
-		Assert.Equal("wrong", k.codeResult.clip.name);
-		Assert.Equal(Color.red, k.enterCode[0].color);
+		Assert.Equal("wrong", keypad.codeResult.clip.name);
+		Assert.Equal(Color.red, keypad.enterCode[0].color);
 		Engine.Run(2.1f);
 		Assert.Equal("0000", s.Shown);
-		Assert.Equal("1", k.totalTries.text);
+		Assert.Equal("1", keypad.totalTries.text);
 		Assert.True(CameraSwitch.is1stPersonView && Constants.isCodeScreen);
 
 		s.Dial("1111");
 		Engine.Run(2.1f);
 		Assert.False(CameraSwitch.is1stPersonView);
-		Assert.StartsWith("Alarm", k.alert.clip.name);
-		Assert.True(k.alert.isPlaying);
+		Assert.StartsWith("Alarm", keypad.alert.clip.name);
+		Assert.True(keypad.alert.isPlaying);
 		Assert.True(enemy.isAlertEnemies && enemy.isNeedToChase);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, Door(place).constraints);
 		Engine.Run(6f);
-		Assert.Equal(0f, k.healthController.health);
+		Assert.Equal(0f, keypad.healthController.health);
 		Assert.True(Constants.isGameOver);
 		Assert.Equal(new[] { "Game Over" }, Engine.Errors);
 	}

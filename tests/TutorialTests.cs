@@ -13,17 +13,17 @@ public class TutorialTests : GameTest
 	static supermoveintroduction SuperMove(EscapeScene s)
 	{
 		Make("SuperMoveColliders", "supermoveColliders");
-		supermoveintroduction sm = Make("SuperMove", "superMoveObj", null, false).AddComponent<supermoveintroduction>();
-		Fill(sm);
-		sm.joystick = s.joystick;
-		sm.controller3DExample = s.controller;
-		sm.AttackButton = Make("AttackButton").AddComponent<BoxCollider>();
-		sm.TutorialMsg.AddComponent<TextMesh>();
-		sm.enemies = new[] { Enemy(new Vector3(4, 0, 0)), Enemy(new Vector3(0, 0, 4)) };
-		foreach (GameObject enemy in sm.enemies)
+		supermoveintroduction superMove = Make("SuperMove", "superMoveObj", null, false).AddComponent<supermoveintroduction>();
+		Fill(superMove);
+		superMove.joystick = s.joystick;
+		superMove.controller3DExample = s.controller;
+		superMove.AttackButton = Make("AttackButton").AddComponent<BoxCollider>();
+		superMove.TutorialMsg.AddComponent<TextMesh>();
+		superMove.enemies = new[] { Enemy(new Vector3(4, 0, 0)), Enemy(new Vector3(0, 0, 4)) };
+		foreach (GameObject enemy in superMove.enemies)
 			enemy.AddComponent<superMoveFollow>().target = Make("Target").transform;
-		sm.gameObject.SetActive(true);
-		return sm;
+		superMove.gameObject.SetActive(true);
+		return superMove;
 	}
 
 	[Fact]
@@ -132,7 +132,7 @@ public class TutorialTests : GameTest
 	{
 		EscapeScene s = Level(Constants.superMoveTutorial);
 		HintDesc hint = s.Hint("Super");
-		supermoveintroduction sm = SuperMove(s);
+		supermoveintroduction superMove = SuperMove(s);
 		s.Start();
 		Engine.Run(1.1f);
 
@@ -140,20 +140,20 @@ public class TutorialTests : GameTest
 		Engine.Frame();
 		Assert.True(s.controller.JamJoystick);
 		Assert.True(GameObject.FindGameObjectWithTag("supermoveColliders") == null);
-		Assert.False(sm.AttackButton.enabled);
+		Assert.False(superMove.AttackButton.enabled);
 		Engine.Run(1f);
-		Assert.NotEqual("Rotate Firing Joystick.", Msg(sm.TutorialMsg));
+		Assert.NotEqual("Rotate Firing Joystick.", Msg(superMove.TutorialMsg));
 		Engine.Run(1f);
-		Assert.Equal("Rotate Firing Joystick.", Msg(sm.TutorialMsg));
-		Assert.True(sm.SuperMoveButton.activeSelf && sm.HandAnim.activeSelf && s.tutorial.blackScreen.activeSelf);
+		Assert.Equal("Rotate Firing Joystick.", Msg(superMove.TutorialMsg));
+		Assert.True(superMove.SuperMoveButton.activeSelf && superMove.HandAnim.activeSelf && s.tutorial.blackScreen.activeSelf);
 
-		foreach (GameObject enemy in sm.enemies)
+		foreach (GameObject enemy in superMove.enemies)
 			enemy.GetComponent<HealthController>().getHitWithDamage(200, 0, false);
 		Constants.enemieskilledinSession = 2;
 		Engine.Run(0.1f);
 		Assert.Equal(1, PreferenceManager.getSuperMovetutorial());
 		Assert.False(s.controller.JamJoystick);
-		Assert.False(sm.HandAnim.activeSelf);
+		Assert.False(superMove.HandAnim.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -166,7 +166,7 @@ public class TutorialTests : GameTest
 		PlayerPrefs.SetInt(flag, 1);
 		EscapeScene s = Level(level);
 		HintDesc hint = s.Hint("Hint");
-		supermoveintroduction sm = level == Constants.superMoveTutorial ? SuperMove(s) : null;
+		supermoveintroduction superMove = level == Constants.superMoveTutorial ? SuperMove(s) : null;
 		s.Start();
 		Engine.Run(1.1f);
 		s.Touch(hint.gameObject);
@@ -175,8 +175,8 @@ public class TutorialTests : GameTest
 		Assert.Equal("", Msg(s.tutorial.TutorialMsg) ?? "");
 		Assert.False(s.controller.JamJoystick);
 		Assert.True(s.joystick.enabled);
-		if (sm != null)
-			Assert.True(sm.SuperMoveButton.activeSelf);
+		if (superMove != null)
+			Assert.True(superMove.SuperMoveButton.activeSelf);
 		Assert.Empty(Engine.Errors);
 	}
 

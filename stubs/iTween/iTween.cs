@@ -78,7 +78,7 @@ public class iTween : MonoBehaviour
 		from = kind == Kind.Scale ? t.localScale : isLocal ? t.localPosition : t.position;
 		end = from;
 		object target = args[kind == Kind.Move ? "position" : "scale"];
-		if (target is Transform tt) end = kind == Kind.Scale ? tt.localScale : isLocal ? tt.localPosition : tt.position;
+		if (target is Transform targetTransform) end = kind == Kind.Scale ? targetTransform.localScale : isLocal ? targetTransform.localPosition : targetTransform.position;
 		else if (target is Vector3 v) end = v;
 		SetAxes(ref end, 1f);
 	}
