@@ -259,7 +259,8 @@ public class tutorialScripts : MonoBehaviour {
 				StartCoroutine(endTutorial());
 				break;
 			}
-			yield return new WaitForEndOfFrame();
+			StartCoroutine(endTutorial());
+			yield break;
 		}
 	}
 

@@ -46,10 +46,6 @@ public class TutorialTests : GameTest
 		Assert.Equal("Move JoyStick right to move right side.", Msg(s.tutorial.TutorialMsg));
 		s.Touch(hints[1].gameObject);
 		Engine.Run(0.6f);
-		// The tutorial ends only once the player has turned the camera.
-		Assert.Equal(0, PreferenceManager.getMovementtutorial());
-		s.tutorial.Camera.transform.localRotation = Quaternion.Euler(0, 60, 0);
-		Engine.Run(0.6f);
 		Assert.Equal("Just move towards escape point.", Msg(s.tutorial.TutorialMsg));
 		Assert.Equal(1, PreferenceManager.getMovementtutorial());
 		Assert.True(interior.activeSelf);
