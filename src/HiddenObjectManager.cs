@@ -201,13 +201,13 @@ public class HiddenObjectManager : MonoBehaviour {
 	/// </summary>
 	public void RemoveFromUI (GameObject useObject)
 	{
-		string spriteName = useObject.name.ToString ();
+		string entryNumber = useObject.name.ToString ();
 		Destroy (useObject);	
 		playerHiddenObject.Remove (useObject);
 		Vector3 pos = targetPos.transform.position;
 		pos.y = pos.y + 90f;
 		targetPos.transform.position = pos;	
-		MoveUpUp (System.Convert.ToInt32 (spriteName), useObject);
+		MoveUpUp (System.Convert.ToInt32 (entryNumber), useObject);
 	}
 	
 	/// <summary>
